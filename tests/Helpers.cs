@@ -1,0 +1,9 @@
+using System;
+
+namespace eRecovery.Tests
+{
+    static class Helpers
+    {
+        public static string BinDir => AppDomain.CurrentDomain.BaseDirectory;
+    }
+}
