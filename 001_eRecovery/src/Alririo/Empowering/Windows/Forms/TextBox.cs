@@ -1,0 +1,6 @@
+namespace Alririo.Empowering.Windows.Forms
+{
+    public class TextBox : System.Windows.Forms.TextBox
+    {
+    }
+}
