@@ -4,6 +4,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Alririo.Empowering.Windows.Forms;
+using Alririo.Empowering;
 using System.IO;
 using System.Text;
 using System.Threading;
@@ -168,7 +169,7 @@ namespace SWCDExtract
 
                     m_IpcCh = new IpcChannel(properties, clientProvider, serverProvider);
 
-                    ChannelServices.RegisterChannel(m_IpcCh,true);
+                    ChannelServices.RegisterChannel(m_IpcCh, Environment.OSVersion.Platform == PlatformID.Win32NT);
 
                     // GetObject only builds a proxy; the service is not contacted until the first
                     // call, so a missing service shows up later in the timer handlers.

@@ -39,6 +39,29 @@ static char *fix_path(const char *path)
             p[0] = '/';
         }
     }
+    /* Names match case-insensitively, as on Windows: each part of the path that does not exist
+       as written takes the spelling of an entry that differs only in case. */
+    for (char *part = p[0] == '/' ? p : NULL, *next; part; part = next) {
+        next = strchr(part + 1, '/');
+        if (next)
+            *next = 0;
+        struct stat st;
+        if (stat(p, &st) != 0) {
+            *part = 0;
+            DIR *dir = opendir(part == p ? "/" : p);
+            *part = '/';
+            struct dirent *e;
+            while (dir && (e = readdir(dir)))
+                if (strcasecmp(e->d_name, part + 1) == 0 && strlen(e->d_name) == strlen(part + 1)) {
+                    memcpy(part + 1, e->d_name, strlen(e->d_name));
+                    break;
+                }
+            if (dir)
+                closedir(dir);
+        }
+        if (next)
+            *next = '/';
+    }
     return p;
 }
 
@@ -471,19 +494,24 @@ void *ShellExecute(void *hwnd, const char *op, const char *file, const char *par
     char *path = fix_path(file);
     char *cwd = dir ? fix_path(dir) : NULL;
     size_t len = strlen(path);
-    int exe = len > 4 && strcasecmp(path + len - 4, ".exe") == 0;
-    if (access(path, F_OK) != 0) {
+    FILE *f = fopen(path, "rb");
+    if (!f) {
         free(path), free(cwd);
         return (void *)2; /* ERROR_FILE_NOT_FOUND */
     }
+    /* A .NET program (a .exe with the "MZ" header) runs with mono, a script with sh. */
+    char magic[2] = {0};
+    int exe = len > 4 && strcasecmp(path + len - 4, ".exe") == 0 && fread(magic, 1, 2, f) == 2 && magic[0] == 'M' && magic[1] == 'Z';
+    fclose(f);
     char *cmd;
-    if (asprintf(&cmd, "%s'%s' %s", exe ? "exec mono " : "exec ", path, params ? params : "") < 0)
+    const char *runner = exe ? "exec mono " : access(path, X_OK) == 0 ? "exec " : "exec sh ";
+    if (asprintf(&cmd, "%s'%s' %s", runner, path, params ? params : "") < 0)
         cmd = NULL;
     pid_t pid = fork();
     if (pid == 0) {
         if (fork() == 0) {
             setsid();
-            if (cwd && chdir(cwd) != 0)
+            if (cwd && cwd[0] && chdir(cwd) != 0)
                 _exit(127);
             execl("/bin/sh", "sh", "-c", cmd, (char *)NULL);
             _exit(127);
