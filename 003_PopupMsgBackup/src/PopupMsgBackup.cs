@@ -330,7 +330,7 @@ namespace PopupMsgBackup
                 BinaryClientFormatterSinkProvider clientProv = new BinaryClientFormatterSinkProvider();
                 this.m_IpcCh = new IpcChannel(properties, clientProv, serverProv);
 
-                ChannelServices.RegisterChannel(this.m_IpcCh, true);
+                ChannelServices.RegisterChannel(this.m_IpcCh, Environment.OSVersion.Platform == PlatformID.Win32NT);
                 this.m_erServer = (ServiceInterface.Interface)Activator.GetObject(typeof(ServiceInterface.Interface), @"ipc://ipcErServer/ServerObj");
             }
 		}
