@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Alririo.Empowering;
-using Alririo.Empowering.Framework.Interface;
 using Alririo.Empowering.Windows.Forms;
 using Microsoft.Win32;
 using ServiceInterface;

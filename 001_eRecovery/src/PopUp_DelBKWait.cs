@@ -6,12 +6,8 @@ using System.Windows.Forms;
 using Ini;
 using Microsoft.Win32;
 using Alririo.Empowering.Windows.Forms;
-using Alririo.Empowering.Framework.Interface;
 using System.Management;
-using com.evtavik.ed.serviceinterface;
-using Alririo.Empowering.Framework.Utility;
 using Alririo.Empowering.Framework.PasswordSetting;
-using Alririo.Empowering.Shared.UI;
 
 
 namespace eRecovery

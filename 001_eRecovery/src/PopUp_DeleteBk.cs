@@ -127,8 +127,8 @@ namespace eRecovery
             this.pictureBox1.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(194)), ((System.Byte)(207)), ((System.Byte)(218)));
             this.pictureBox1.ErrorImage = null;
             resources.ApplyResources(this.pictureBox1, "pictureBox1");
-            this.pictureBox1.Image = Alririo.Empowering.Windows.Forms.GraphicResource.Question_picBox_TitleIcon_Image;
-            this.pictureBox1.InitialImage = Alririo.Empowering.Windows.Forms.GraphicResource.Question_picBox_TitleIcon_Image;
+            this.pictureBox1.Image = eRecovery.GraphicResource.Question_picBox_TitleIcon_Image;
+            this.pictureBox1.InitialImage = eRecovery.GraphicResource.Question_picBox_TitleIcon_Image;
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.TabStop = false;
             // 

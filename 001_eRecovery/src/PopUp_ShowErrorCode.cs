@@ -10,8 +10,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 
 using Alririo.Empowering.Windows.Forms;
-using Alririo.Empowering.Windows.Forms.Utils;
-using Alririo.Empowering.Framework.Shared;
 using Microsoft.Win32;
 
 using eRecovery;

@@ -7,6 +7,7 @@ using Microsoft.Win32;
 using System.Globalization;
 using System.Resources;
 using ServiceInterface;
+using eRecovery.Resources;
 
 
 namespace eRecovery
@@ -136,7 +137,7 @@ namespace eRecovery
                 this.btn_Next.ForeColor = Color.FromArgb(255, 255, 255);
             }
             this.culture = CultureInfo.CurrentUICulture;
-            this.myRes = new System.Resources.ResourceManager("eRecovery.myRes", typeof(eRecovery_UserCtl_Backup).Assembly);
+            this.myRes = new System.Resources.ResourceManager("eRecovery.myRes", typeof(Wizard_MakeANewSnapshot).Assembly);
 
             // Setting SwitchPanel to false overrides the true value set in InitializeComponent, so
             // this must run after it.

@@ -9,6 +9,7 @@ using System.Resources;
 using Alririo.Empowering;
 using Alririo.Empowering.Windows.Forms;
 using ServiceInterface;
+using eRecovery.Resources;
 
 namespace eRecovery
 {
@@ -211,7 +212,7 @@ namespace eRecovery
                 btn_Cancel.ForeColor = Color.FromArgb(255,255,255);
                 btn_Next.ForeColor = Color.FromArgb(255, 255, 255);
             }
-            myRes = new ResourceManager("eRecovery.myRes", typeof(eRecovery_UserCtl_Backup).Assembly);
+            myRes = new ResourceManager("eRecovery.myRes", typeof(Wizard_MakeBackupToCD).Assembly);
             
             this.UIPanel.Add(this.panel1);
             this.AppTextImage = null;

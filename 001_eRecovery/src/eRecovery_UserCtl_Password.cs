@@ -10,7 +10,6 @@ using System.Resources;
 using System.Security.Principal;
 using Microsoft.Win32;
 using Alririo.Empowering;
-using EmpoweringTW.Resources;
 
 namespace eRecovery
 {
@@ -138,7 +137,7 @@ namespace eRecovery
             picBox_SPLin2.Image = pic;
             picBox_SPLin2.BackColor = Color.Transparent;
 
-            Version version = typeof(eRecovery_UserCtl).Assembly.GetName().Version;
+            Version version = typeof(eRecovery_UserCtl_Password).Assembly.GetName().Version;
             lbl_version.Text = String.Format("{0}{1}.{2}.{3}", "Alririo eRecovery Management    ", version.Major, version.Minor, version.Build);
 		}
 
@@ -253,12 +252,12 @@ namespace eRecovery
             // imageButton_Password
             // 
             this.imageButton_Password.BackColor = System.Drawing.Color.Transparent;
-            this.imageButton_Password.DisabledImage = EmpoweringTW.Resources.GraphicResource.ChangePassword_D;
+            this.imageButton_Password.DisabledImage = eRecovery.GraphicResource.ChangePassword_D;
             resources.ApplyResources(this.imageButton_Password, "imageButton_Password");
-            this.imageButton_Password.HoveredImage = EmpoweringTW.Resources.GraphicResource.ChangePassword_H;
+            this.imageButton_Password.HoveredImage = eRecovery.GraphicResource.ChangePassword_H;
             this.imageButton_Password.Name = "imageButton_Password";
-            this.imageButton_Password.NormalImage = EmpoweringTW.Resources.GraphicResource.ChangePassword_N;
-            this.imageButton_Password.PressedImage = EmpoweringTW.Resources.GraphicResource.ChangePassword_P;
+            this.imageButton_Password.NormalImage = eRecovery.GraphicResource.ChangePassword_N;
+            this.imageButton_Password.PressedImage = eRecovery.GraphicResource.ChangePassword_P;
             this.imageButton_Password.Strechable = false;
             this.imageButton_Password.TextVisiable = false;
             this.imageButton_Password.UseVisualStyleBackColor = true;
