@@ -25,7 +25,8 @@
 
 typedef uint16_t WCHAR;
 
-/* A Windows path as a Linux one: backslashes become slashes, a drive letter is the root. */
+/* A Windows path as a Linux one: backslashes become slashes, a drive letter is the root, or the
+   folder the setting WIN32_DRIVE_<letter> names (WIN32_DRIVE_C=/mnt/c). */
 static char *fix_path(const char *path)
 {
     char *p = strdup(path ? path : "");
@@ -33,11 +34,15 @@ static char *fix_path(const char *path)
         if (*c == '\\')
             *c = '/';
     if (isalpha((unsigned char)p[0]) && p[1] == ':') {
-        memmove(p, p + 2, strlen(p + 2) + 1);
-        if (p[0] != '/') {
-            memmove(p + 1, p, strlen(p) + 1);
-            p[0] = '/';
-        }
+        char setting[] = "WIN32_DRIVE_?";
+        setting[12] = toupper((unsigned char)p[0]);
+        const char *root = getenv(setting);
+        char *rest = p[2] == '/' ? p + 3 : p + 2;
+        char *q;
+        if (asprintf(&q, "%s/%s", root ? root : "", rest) < 0)
+            q = strdup("/");
+        free(p);
+        p = q;
     }
     /* Names match case-insensitively, as on Windows: each part of the path that does not exist
        as written takes the spelling of an entry that differs only in case. */

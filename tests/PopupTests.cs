@@ -1,0 +1,185 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+using static eRecovery.Tests.Helpers;
+
+namespace eRecovery.Tests
+{
+    [Collection("service")]
+    public class PopupMsgUpdateTests
+    {
+        private readonly ServiceFixture service;
+        public PopupMsgUpdateTests(ServiceFixture service) { this.service = service; }
+
+        [Fact]
+        public void ShowsTheChangedMegabytesWithoutSign()
+        {
+            using (var machine = new MachineState())
+            {
+                machine.Set(Registry.CurrentUser, MachineState.Main, "Launch_Type", 0);
+                using (var popup = new global::PopupMsgUpdate.PopupMsgUpdate())
+                    Assert.Equal("0 MB", Text(popup, "label2"));
+                machine.Set(Registry.CurrentUser, MachineState.Main, "UBK_ChangedMB", -250);
+                using (var popup = new global::PopupMsgUpdate.PopupMsgUpdate())
+                    Assert.Equal("250 MB", Text(popup, "label2"));
+            }
+        }
+
+        [Fact]
+        public void LinkAsksTheAgentToUpdateTheBackupAndCloses()
+        {
+            using (new MachineState())
+            {
+                service.Clear();
+                var popup = new global::PopupMsgUpdate.PopupMsgUpdate();
+                popup.Show();
+                Call(popup, "linkLabel1_LinkClicked", null, null);
+                Assert.True(service.WaitFor("message 11023 wParam 60030 lParam 0"));
+                Assert.True(popup.IsDisposed);
+            }
+        }
+
+        [Fact]
+        public void OkCloses()
+        {
+            var popup = new global::PopupMsgUpdate.PopupMsgUpdate();
+            popup.Show();
+            Click(popup, "btn_OK");
+            Assert.True(popup.IsDisposed);
+        }
+    }
+
+    [Collection("service")]
+    public class PopupMsgBackupTests
+    {
+        private readonly ServiceFixture service;
+        public PopupMsgBackupTests(ServiceFixture service) { this.service = service; }
+
+        static MachineState Machine(string installPath, int burners)
+        {
+            var machine = new MachineState();
+            File.WriteAllText(Path.Combine(installPath ?? machine.Dir, "FDInfo.dat"), "[FD_INFO]\nCD_Needed=3\nDVD_Needed=1\nEstimated_ImageSize=2.5\n");
+            machine.Set(Registry.LocalMachine, MachineState.ERecovery, "InstallPath", installPath ?? machine.Dir);
+            machine.Set(Registry.CurrentUser, MachineState.Main, "Launch_Type", 5).Set(Registry.CurrentUser, MachineState.Main, "AppFeaFlag", 5);
+            if (burners > 0)
+                machine.Set(Registry.CurrentUser, @"Software\alririo\eRecovery\BurnMachine\CdrwInfo", "Count", burners);
+            for (int i = 0; i < burners; i++)
+                machine.Set(Registry.CurrentUser, @"Software\alririo\eRecovery\BurnMachine\CdrwInfo\" + i, "Description", "Burner " + i);
+            return machine;
+        }
+
+        [Fact]
+        public void OpensWithTheMediaNeededAndTheBurners()
+        {
+            using (Machine(null, 2))
+            {
+                var popup = new global::PopupMsgBackup.PopupMsgBackup();
+                Assert.Equal("To burn the backup you need 3 blank CD(s) or 1 blank DVD(s).", Text(popup, "lbl_NeedCDs"));
+                var burners = Field<ComboBox>(popup, "comBox_CDRWDrive");
+                Assert.Equal(new object[] { "Burner 0", "Burner 1" }, burners.Items.Cast<object>().ToArray());
+                Assert.Equal(0, burners.SelectedIndex);
+                Assert.True(burners.Enabled);
+                Assert.Equal(0, Value(Registry.CurrentUser, MachineState.Main, "Launch_Type"));
+                Assert.Equal(0, Value(Registry.CurrentUser, MachineState.Main, "AppFeaFlag"));
+                Click(popup, "btn_CANCEL");
+            }
+        }
+
+        [Fact]
+        public void WithoutBurnersTheListIsDisabled()
+        {
+            using (Machine(null, 0))
+            {
+                var popup = new global::PopupMsgBackup.PopupMsgBackup();
+                Assert.False(Field<ComboBox>(popup, "comBox_CDRWDrive").Enabled);
+                Click(popup, "btn_CANCEL");
+            }
+        }
+
+        [Fact]
+        public void ReminderBoxAsksTheServiceToRemind()
+        {
+            using (Machine(null, 1))
+            {
+                var popup = new global::PopupMsgBackup.PopupMsgBackup();
+                var remind = Field<CheckBox>(popup, "remindCB");
+                remind.Checked = true;
+                Assert.Equal(1, Value(Registry.LocalMachine, MachineState.Main, "BurnDef_Remind"));
+                remind.Checked = false;
+                Assert.Equal(0, Value(Registry.LocalMachine, MachineState.Main, "BurnDef_Remind"));
+                Click(popup, "btn_CANCEL");
+                Assert.True(popup.IsDisposed);
+            }
+        }
+
+        /// <summary>Stands in for the main window of the started eRecovery and records what reaches it.</summary>
+        class MainWindow : Form
+        {
+            public Message? Received;
+            public MainWindow() { Text = "testERecovery"; }
+            protected override void WndProc(ref Message m)
+            {
+                if (m.Msg == 0x2B0F)
+                    Received = m;
+                base.WndProc(ref m);
+            }
+        }
+
+        [Fact]
+        public void OkStartsERecoveryWithTheChosenBurnerAndTellsTheAgent()
+        {
+            string marker = Path.Combine(BinDir, "FDInfo.dat");
+            using (Machine(BinDir, 2))
+            using (var window = new MainWindow())
+            {
+                window.Show();
+                PumpUntil(() => Alririo.Empowering.WIN32.FindWindow(null, "testERecovery") != 0);
+                service.Clear();
+                // Mono takes the folder of "<InstallPath>\eRecovery.exe" for the one above it, so
+                // the started eRecovery finds its assemblies through MONO_PATH (README).
+                Environment.SetEnvironmentVariable("MONO_PATH", BinDir);
+                var popup = new global::PopupMsgBackup.PopupMsgBackup();
+                popup.Show();
+                Field<ComboBox>(popup, "comBox_CDRWDrive").SelectedIndex = 1;
+                Click(popup, "btn_OK");
+
+                Assert.True(PumpUntil(() => window.Received != null));
+                Assert.Equal(60029, window.Received.Value.WParam.ToInt32());
+                Assert.Equal(1, window.Received.Value.LParam.ToInt32());
+                Assert.True(service.WaitFor("message 11023 wParam 60030 lParam 0"));
+                Assert.True(popup.IsDisposed);
+                Assert.Equal(1, Value(Registry.CurrentUser, MachineState.Main, "Launch_Type"));
+                Assert.Equal(1, Value(Registry.CurrentUser, MachineState.Main, "AppFeaFlag"));
+                Assert.True(StartedERecovery.KillAll() > 0);
+            }
+            File.Delete(marker);
+        }
+    }
+
+    static class StartedERecovery
+    {
+        /// <summary>Ends the eRecovery.exe processes a test started; returns how many there were.</summary>
+        public static int KillAll()
+        {
+            int count = 0;
+            foreach (string dir in Directory.GetDirectories("/proc"))
+            {
+                try
+                {
+                    if (File.ReadAllText(Path.Combine(dir, "cmdline")).Contains("eRecovery.exe"))
+                    {
+                        System.Diagnostics.Process.GetProcessById(int.Parse(Path.GetFileName(dir))).Kill();
+                        count++;
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+            return count;
+        }
+    }
+}
