@@ -117,6 +117,15 @@ namespace eRecovery.Tests
             root.DeleteSubKeyTree(path, false);
         }
 
+        /// <summary>
+        /// Waits for a value another process writes: Mono's registry stores a process's writes
+        /// a few seconds after they are made.
+        /// </summary>
+        public static bool Settles(RegistryKey root, string path, string name, object expected)
+        {
+            return PumpUntil(() => Equals(Value(root, path, name), expected), 8000);
+        }
+
         public static object Value(RegistryKey root, string path, string name)
         {
             using (RegistryKey key = root.OpenSubKey(path))

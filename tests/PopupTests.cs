@@ -107,9 +107,9 @@ namespace eRecovery.Tests
                 var popup = new global::PopupMsgBackup.PopupMsgBackup();
                 var remind = Field<CheckBox>(popup, "remindCB");
                 remind.Checked = true;
-                Assert.Equal(1, Value(Registry.LocalMachine, MachineState.Main, "BurnDef_Remind"));
+                Assert.True(Settles(Registry.LocalMachine, MachineState.Main, "BurnDef_Remind", 1));
                 remind.Checked = false;
-                Assert.Equal(0, Value(Registry.LocalMachine, MachineState.Main, "BurnDef_Remind"));
+                Assert.True(Settles(Registry.LocalMachine, MachineState.Main, "BurnDef_Remind", 0));
                 Click(popup, "btn_CANCEL");
                 Assert.True(popup.IsDisposed);
             }
