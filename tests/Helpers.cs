@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
+using static eRecovery.Tests.Helpers;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -107,14 +108,15 @@ namespace eRecovery.Tests
             }
         }
 
-        public static RegistryKey Key(RegistryKey root, string path)
+        /// <summary>Shows the dialog modally, does what the user does once it is up, and returns its result.</summary>
+        public static DialogResult ShowDialog(Form dialog, Action<Form> user)
         {
-            return root.CreateSubKey(path);
-        }
-
-        public static void DeleteKey(RegistryKey root, string path)
-        {
-            root.DeleteSubKeyTree(path, false);
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += delegate { timer.Stop(); user(dialog); };
+            timer.Start();
+            DialogResult result = dialog.ShowDialog();
+            timer.Dispose();
+            return result;
         }
 
         /// <summary>
@@ -130,6 +132,32 @@ namespace eRecovery.Tests
         {
             using (RegistryKey key = root.OpenSubKey(path))
                 return key?.GetValue(name);
+        }
+    }
+
+    /// <summary>Stands in for the eRecovery main window ("testERecovery") and records the messages that reach it.</summary>
+    class MainWindow : Form
+    {
+        public readonly List<Message> Received = new List<Message>();
+
+        public MainWindow()
+        {
+            Text = "testERecovery";
+            Show();
+            PumpUntil(() => Alririo.Empowering.WIN32.FindWindow(null, "testERecovery") != 0);
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg >= 0x0400)
+                Received.Add(m);
+            base.WndProc(ref m);
+        }
+
+        /// <summary>Waits for a message msg/wParam/lParam.</summary>
+        public bool Got(int msg, int wParam, int lParam)
+        {
+            return PumpUntil(() => Received.Any(m => m.Msg == msg && m.WParam.ToInt32() == wParam && m.LParam.ToInt32() == lParam));
         }
     }
 
@@ -207,6 +235,25 @@ namespace eRecovery.Tests
         {
             if (!process.HasExited)
                 process.Kill();
+        }
+    }
+
+    static class Service
+    {
+        private static ServiceInterface.Interface proxy;
+
+        /// <summary>The running service stand-in, reached as the eRecovery start reaches it.</summary>
+        public static ServiceInterface.Interface Proxy
+        {
+            get
+            {
+                if (proxy == null)
+                {
+                    System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(new System.Runtime.Remoting.Channels.Ipc.IpcClientChannel(), false);
+                    proxy = (ServiceInterface.Interface)Activator.GetObject(typeof(ServiceInterface.Interface), "ipc://ipcErServer/ServerObj");
+                }
+                return proxy;
+            }
         }
     }
 

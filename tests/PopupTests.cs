@@ -115,19 +115,6 @@ namespace eRecovery.Tests
             }
         }
 
-        /// <summary>Stands in for the main window of the started eRecovery and records what reaches it.</summary>
-        class MainWindow : Form
-        {
-            public Message? Received;
-            public MainWindow() { Text = "testERecovery"; }
-            protected override void WndProc(ref Message m)
-            {
-                if (m.Msg == 0x2B0F)
-                    Received = m;
-                base.WndProc(ref m);
-            }
-        }
-
         [Fact]
         public void OkStartsERecoveryWithTheChosenBurnerAndTellsTheAgent()
         {
@@ -135,8 +122,6 @@ namespace eRecovery.Tests
             using (Machine(BinDir, 2))
             using (var window = new MainWindow())
             {
-                window.Show();
-                PumpUntil(() => Alririo.Empowering.WIN32.FindWindow(null, "testERecovery") != 0);
                 service.Clear();
                 // Mono takes the folder of "<InstallPath>\eRecovery.exe" for the one above it, so
                 // the started eRecovery finds its assemblies through MONO_PATH (README).
@@ -146,9 +131,7 @@ namespace eRecovery.Tests
                 Field<ComboBox>(popup, "comBox_CDRWDrive").SelectedIndex = 1;
                 Click(popup, "btn_OK");
 
-                Assert.True(PumpUntil(() => window.Received != null));
-                Assert.Equal(60029, window.Received.Value.WParam.ToInt32());
-                Assert.Equal(1, window.Received.Value.LParam.ToInt32());
+                Assert.True(window.Got(0x2B0F, 60029, 1));
                 Assert.True(service.WaitFor("message 11023 wParam 60030 lParam 0"));
                 Assert.True(popup.IsDisposed);
                 Assert.Equal(1, Value(Registry.CurrentUser, MachineState.Main, "Launch_Type"));
