@@ -80,7 +80,7 @@ namespace eRecovery.Tests
         }
 
         /// <summary>
-        /// Answers each dialog of type T that opens while the scope lasts, and counts them.
+        /// Answers each dialog of type T that opens modally while the scope lasts, and counts them.
         /// </summary>
         public sealed class Answer<T> : IDisposable where T : Form
         {
@@ -93,7 +93,7 @@ namespace eRecovery.Tests
                 timer.Tick += delegate
                 {
                     foreach (T dialog in Application.OpenForms.OfType<T>().ToList())
-                        if (dialog.Visible && seen.Add(dialog))
+                        if (dialog.Visible && dialog.Modal && seen.Add(dialog))
                         {
                             Dialogs.Add(dialog);
                             answer(dialog);
