@@ -22,7 +22,7 @@ namespace Alririo.Empowering.Windows.Forms
             set { selectedBackColor = value; Invalidate(); }
         }
 
-        /// <summary>The number of images the box shows.</summary>
+        /// <summary>How many images the box holds; the designer leaves it 0.</summary>
         public int ImageCount { get; set; }
 
         /// <summary>Whether the mouse is over the box.</summary>

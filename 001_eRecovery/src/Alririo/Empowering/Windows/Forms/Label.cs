@@ -23,7 +23,7 @@ namespace Alririo.Empowering.Windows.Forms
             set { image2 = value; Invalidate(); }
         }
 
-        /// <summary>The number of images the label shows.</summary>
+        /// <summary>How many images the label holds; the designer leaves it 0.</summary>
         public int ImageCount { get; set; }
 
         protected override void OnPaint(PaintEventArgs e)
