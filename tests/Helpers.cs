@@ -52,7 +52,10 @@ namespace eRecovery.Tests
                 if (field != null)
                     return (T)field.GetValue(target);
             }
-            throw new MissingFieldException(target.GetType().Name, name);
+            Control[] found = ((Control)target).Controls.Find(name, true);
+            if (found.Length == 0)
+                throw new MissingFieldException(target.GetType().Name, name);
+            return (T)(object)found[0];
         }
 
         public static string Text(object form, string control)

@@ -1,5 +1,3 @@
-using System;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace eRecovery
@@ -8,124 +6,9 @@ namespace eRecovery
     /// Tells that the password is wrong: Retry to type it again, Yes to see the password hint,
     /// Cancel to give up.
     /// </summary>
-    public class PopUp_WrongPassword : Alririo.Empowering.Windows.Forms.Dialog
+    public class PopUp_WrongPassword : PopUp_Message
     {
-        private System.Windows.Forms.PictureBox picBox_Icon;
-        private Alririo.Empowering.Windows.Forms.Label label_Content;
-        private Alririo.Empowering.Windows.Forms.Button btn_Retry;
-        private Alririo.Empowering.Windows.Forms.Button btn_Hint;
-        private Alririo.Empowering.Windows.Forms.Button btn_Cancel;
-        private System.ComponentModel.Container components = null;
-
         public PopUp_WrongPassword()
-        {
-            InitializeComponent();
-            PopUpTheme.Apply(this);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-                components.Dispose();
-            base.Dispose(disposing);
-        }
-
-        #region Windows Form Designer generated code
-        private void InitializeComponent()
-        {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PopUp_WrongPassword));
-            this.picBox_Icon = new System.Windows.Forms.PictureBox();
-            this.label_Content = new Alririo.Empowering.Windows.Forms.Label();
-            this.btn_Retry = new Alririo.Empowering.Windows.Forms.Button();
-            this.btn_Hint = new Alririo.Empowering.Windows.Forms.Button();
-            this.btn_Cancel = new Alririo.Empowering.Windows.Forms.Button();
-            ((System.ComponentModel.ISupportInitialize)(this.picBox_Icon)).BeginInit();
-            this.SuspendLayout();
-            // 
-            // picBox_Icon
-            // 
-            resources.ApplyResources(this.picBox_Icon, "picBox_Icon");
-            this.picBox_Icon.Image = eRecovery.GraphicResource.Warning_pictureBox1_Image;
-            this.picBox_Icon.Name = "picBox_Icon";
-            this.picBox_Icon.TabStop = false;
-            // 
-            // label_Content
-            // 
-            this.label_Content.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(194)))), ((int)(((byte)(207)))), ((int)(((byte)(218)))));
-            this.label_Content.DrawLine = false;
-            resources.ApplyResources(this.label_Content, "label_Content");
-            this.label_Content.ForeColor = System.Drawing.Color.Black;
-            this.label_Content.Image = null;
-            this.label_Content.Image2 = null;
-            this.label_Content.ImageCount = 0;
-            this.label_Content.Name = "label_Content";
-            // 
-            // btn_Retry
-            // 
-            this.btn_Retry.AutoResizeWithText = true;
-            this.btn_Retry.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(242)))), ((int)(((byte)(242)))), ((int)(((byte)(242)))));
-            this.btn_Retry.ButtonIcon = null;
-            this.btn_Retry.DisableTextColor = System.Drawing.Color.FromArgb(((int)(((byte)(231)))), ((int)(((byte)(242)))), ((int)(((byte)(247)))));
-            resources.ApplyResources(this.btn_Retry, "btn_Retry");
-            this.btn_Retry.ForeColor = System.Drawing.Color.Black;
-            this.btn_Retry.Name = "btn_Retry";
-            this.btn_Retry.TextRendering = System.Drawing.Text.TextRenderingHint.SystemDefault;
-            this.btn_Retry.UseVisualStyleBackColor = false;
-            this.btn_Retry.Click += new System.EventHandler(this.btn_Retry_Click);
-            // 
-            // btn_Hint
-            // 
-            this.btn_Hint.AutoResizeWithText = true;
-            this.btn_Hint.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(242)))), ((int)(((byte)(242)))), ((int)(((byte)(242)))));
-            this.btn_Hint.ButtonIcon = null;
-            this.btn_Hint.DisableTextColor = System.Drawing.Color.FromArgb(((int)(((byte)(231)))), ((int)(((byte)(242)))), ((int)(((byte)(247)))));
-            resources.ApplyResources(this.btn_Hint, "btn_Hint");
-            this.btn_Hint.ForeColor = System.Drawing.Color.Black;
-            this.btn_Hint.Name = "btn_Hint";
-            this.btn_Hint.TextRendering = System.Drawing.Text.TextRenderingHint.SystemDefault;
-            this.btn_Hint.UseVisualStyleBackColor = false;
-            this.btn_Hint.Click += new System.EventHandler(this.btn_Hint_Click);
-            // 
-            // btn_Cancel
-            // 
-            this.btn_Cancel.AutoResizeWithText = true;
-            this.btn_Cancel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(242)))), ((int)(((byte)(242)))), ((int)(((byte)(242)))));
-            this.btn_Cancel.ButtonIcon = null;
-            this.btn_Cancel.DisableTextColor = System.Drawing.Color.FromArgb(((int)(((byte)(231)))), ((int)(((byte)(242)))), ((int)(((byte)(247)))));
-            resources.ApplyResources(this.btn_Cancel, "btn_Cancel");
-            this.btn_Cancel.ForeColor = System.Drawing.Color.Black;
-            this.btn_Cancel.Name = "btn_Cancel";
-            this.btn_Cancel.TextRendering = System.Drawing.Text.TextRenderingHint.SystemDefault;
-            this.btn_Cancel.UseVisualStyleBackColor = false;
-            this.btn_Cancel.Click += new System.EventHandler(this.btn_Cancel_Click);
-            // 
-            // PopUp_WrongPassword
-            // 
-            resources.ApplyResources(this, "$this");
-            this.Controls.Add(this.picBox_Icon);
-            this.Controls.Add(this.label_Content);
-            this.Controls.Add(this.btn_Retry);
-            this.Controls.Add(this.btn_Hint);
-            this.Controls.Add(this.btn_Cancel);
-            this.Name = "PopUp_WrongPassword";
-            ((System.ComponentModel.ISupportInitialize)(this.picBox_Icon)).EndInit();
-            this.ResumeLayout(false);
-        }
-        #endregion
-
-        private void btn_Retry_Click(object sender, System.EventArgs e)
-        {
-            DialogResult = DialogResult.Retry;
-        }
-
-        private void btn_Hint_Click(object sender, System.EventArgs e)
-        {
-            DialogResult = DialogResult.Yes;
-        }
-
-        private void btn_Cancel_Click(object sender, System.EventArgs e)
-        {
-            DialogResult = DialogResult.Cancel;
-        }
+            : base(true, new[] { "btn_Retry", "btn_Hint", "btn_Cancel" }, new[] { DialogResult.Retry, DialogResult.Yes, DialogResult.Cancel }) { }
     }
 }

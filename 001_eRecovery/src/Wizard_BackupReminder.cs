@@ -86,7 +86,7 @@ namespace eRecovery
             // btn_Next
             // 
             this.btn_Next.AutoResizeWithText = true;
-            this.btn_Next.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(242)))), ((int)(((byte)(242)))), ((int)(((byte)(242)))));
+            this.btn_Next.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(194)))), ((int)(((byte)(207)))), ((int)(((byte)(218)))));
             this.btn_Next.ButtonIcon = null;
             this.btn_Next.DisableTextColor = System.Drawing.Color.FromArgb(((int)(((byte)(231)))), ((int)(((byte)(242)))), ((int)(((byte)(247)))));
             resources.ApplyResources(this.btn_Next, "btn_Next");
@@ -99,7 +99,7 @@ namespace eRecovery
             // btn_Cancel
             // 
             this.btn_Cancel.AutoResizeWithText = true;
-            this.btn_Cancel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(242)))), ((int)(((byte)(242)))), ((int)(((byte)(242)))));
+            this.btn_Cancel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(194)))), ((int)(((byte)(207)))), ((int)(((byte)(218)))));
             this.btn_Cancel.ButtonIcon = null;
             this.btn_Cancel.DisableTextColor = System.Drawing.Color.FromArgb(((int)(((byte)(231)))), ((int)(((byte)(242)))), ((int)(((byte)(247)))));
             resources.ApplyResources(this.btn_Cancel, "btn_Cancel");
