@@ -346,11 +346,7 @@ namespace eRecovery.Tests
         {
             var machine = new MachineState();
             machine.Set(Registry.CurrentUser, @"Software\alririo\eRecovery\BurnMachine", "Burned_Disc_Name", "");
-            if (burners > 0)
-                machine.Set(Registry.CurrentUser, @"Software\alririo\eRecovery\BurnMachine\CdrwInfo", "Count", burners);
-            for (int i = 0; i < burners; i++)
-                machine.Set(Registry.CurrentUser, @"Software\alririo\eRecovery\BurnMachine\CdrwInfo\" + i, "Description", "Burner " + i);
-            return machine;
+            return machine.Burners(burners);
         }
 
         [Fact]

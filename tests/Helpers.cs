@@ -189,6 +189,16 @@ namespace eRecovery.Tests
             return this;
         }
 
+        /// <summary>The burners "Burner 0" to "Burner n-1" under CdrwInfo; none leaves the key out.</summary>
+        public MachineState Burners(int count)
+        {
+            if (count > 0)
+                Set(Registry.CurrentUser, @"Software\alririo\eRecovery\BurnMachine\CdrwInfo", "Count", count);
+            for (int i = 0; i < count; i++)
+                Set(Registry.CurrentUser, @"Software\alririo\eRecovery\BurnMachine\CdrwInfo\" + i, "Description", "Burner " + i);
+            return this;
+        }
+
         public void Dispose()
         {
             foreach (RegistryKey root in new[] { Registry.LocalMachine, Registry.CurrentUser })

@@ -64,11 +64,7 @@ namespace eRecovery.Tests
             File.WriteAllText(Path.Combine(installPath ?? machine.Dir, "FDInfo.dat"), "[FD_INFO]\nCD_Needed=3\nDVD_Needed=1\nEstimated_ImageSize=2.5\n");
             machine.Set(Registry.LocalMachine, MachineState.ERecovery, "InstallPath", installPath ?? machine.Dir);
             machine.Set(Registry.CurrentUser, MachineState.Main, "Launch_Type", 5).Set(Registry.CurrentUser, MachineState.Main, "AppFeaFlag", 5);
-            if (burners > 0)
-                machine.Set(Registry.CurrentUser, @"Software\alririo\eRecovery\BurnMachine\CdrwInfo", "Count", burners);
-            for (int i = 0; i < burners; i++)
-                machine.Set(Registry.CurrentUser, @"Software\alririo\eRecovery\BurnMachine\CdrwInfo\" + i, "Description", "Burner " + i);
-            return machine;
+            return machine.Burners(burners);
         }
 
         [Fact]
