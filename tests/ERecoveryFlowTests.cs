@@ -415,13 +415,17 @@ namespace eRecovery.Tests
             {
                 machine.Set(Registry.LocalMachine, MachineState.ERecovery, "InstallPath", machine.Dir);
                 var panel = new eRecovery_ReinstallExtract(Service.Proxy);
+                var bar = Field<Alririo.Empowering.Windows.Forms.ProgressBar>(panel, "progressBar1");
+                var shown = new System.Collections.Generic.List<int>();
                 window.Controls.Add(panel);
                 WIN32.PostMessage(panel.Handle.ToInt32(), 11023, 60051, window.Handle.ToInt32());
+                Assert.True(PumpUntil(() => { shown.Add(bar.Percentage); return panel.IsDisposed; }, 60000));
+                Assert.Contains(shown, percent => percent > 0 && percent < 100);
                 Assert.True(window.Got(11023, 60052, 0));
-                Assert.True(panel.IsDisposed);
-                Assert.Equal(100, Field<Alririo.Empowering.Windows.Forms.ProgressBar>(panel, "progressBar1").Percentage);
+                Assert.Equal(100, bar.Percentage);
                 string output = Path.Combine(machine.Dir, "autorun", "autorun.out");
                 Assert.True(PumpUntil(() => File.Exists(output) && File.ReadAllText(output).Trim() == "autorun.exe /menu"));
+                Directory.Delete(Path.Combine(machine.Dir, "autorun"), true);
             }
         }
     }

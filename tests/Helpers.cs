@@ -211,7 +211,8 @@ namespace eRecovery.Tests
 
     /// <summary>
     /// The eRecovery service and agent stand-in, started as its README says, with a source folder
-    /// holding a script autorun.exe, its Autorun.inf and some data.
+    /// holding a script autorun.exe, its Autorun.inf and a sparse data file large enough that
+    /// copying it takes several polls.
     /// </summary>
     public sealed class ServiceFixture : IDisposable
     {
@@ -223,7 +224,8 @@ namespace eRecovery.Tests
         {
             File.WriteAllText(Path.Combine(Source, "autorun.exe"), "#!/bin/sh\necho \"$@\" > \"$(dirname \"$0\")/autorun.out\"\n");
             File.WriteAllText(Path.Combine(Source, "Autorun.inf"), "[autorun]\nopen=autorun.exe /menu\n");
-            File.WriteAllBytes(Path.Combine(Source, "data.bin"), new byte[3 * 1024 * 1024]);
+            using (FileStream data = File.Create(Path.Combine(Source, "data.bin")))
+                data.SetLength(300L * 1024 * 1024);
             var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Helpers.BinDir, "eRecoveryService.exe") + "\" \"" + Source + "\"")
             { UseShellExecute = false, RedirectStandardOutput = true };
             process = Process.Start(psi);

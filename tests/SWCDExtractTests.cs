@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using Microsoft.Win32;
@@ -34,13 +35,17 @@ namespace eRecovery.Tests
             using (var machine = Machine())
             {
                 var form = new Form1();
+                var bar = Field<Alririo.Empowering.Windows.Forms.ProgressBar>(form, "progressBar_ExtractingData");
+                var shown = new List<int>();
                 form.Show();
-                Assert.True(PumpUntil(() => form.IsDisposed, 30000));
-                Assert.Equal(100, Field<Alririo.Empowering.Windows.Forms.ProgressBar>(form, "progressBar_ExtractingData").Percentage);
+                Assert.True(PumpUntil(() => { shown.Add(bar.Percentage); return form.IsDisposed; }, 60000));
+                Assert.Contains(shown, percent => percent > 0 && percent < 100);
+                Assert.Equal(100, bar.Percentage);
                 Assert.Equal(" 100%", Text(form, "label_Percent"));
                 Assert.Equal("autorun.exe /menu", AutorunArguments(machine));
                 Assert.True(Settles(Registry.LocalMachine, MachineState.Main, "SWCDPercent", 0));
                 Assert.True(Settles(Registry.LocalMachine, MachineState.Main, "SWCDErrorCode", 0));
+                Directory.Delete(Path.Combine(machine.Dir, "autorun"), true);
             }
         }
 

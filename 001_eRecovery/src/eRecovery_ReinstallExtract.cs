@@ -449,7 +449,7 @@ namespace eRecovery
             // control, no further tick runs.
             timer_polling.Enabled = false;
 
-            RegistryKey rk = Registry.LocalMachine.OpenSubKey(@"Software\alririo\eRecovery\Main");
+            using RegistryKey rk = Registry.LocalMachine.OpenSubKey(@"Software\alririo\eRecovery\Main");
 
             // Extract error (un-mount hidden partition, return), success (launch autorun)
             if (rk.GetValue("SWCDErrorCode") != null)// extraction error

@@ -331,7 +331,7 @@ namespace SWCDExtract
 			// polling, so a slow registry read or service call cannot overlap with the next tick,
 			// and every exit path simply leaves it off.
 			timer_polling.Enabled = false;
-			RegistryKey myReg = Registry.LocalMachine.OpenSubKey(@"Software\alririo\eRecovery\Main",false);
+			using RegistryKey myReg = Registry.LocalMachine.OpenSubKey(@"Software\alririo\eRecovery\Main",false);
 			if(myReg.GetValue("SWCDErrorCode")!=null)
 			{
 				// A nonzero SWCDErrorCode ends the run: the partition is unmounted and both
