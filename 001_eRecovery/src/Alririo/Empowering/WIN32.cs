@@ -13,10 +13,7 @@ namespace Alririo.Empowering
 
         public enum ShowCommands : int
         {
-            SW_HIDE = 0,
-            SW_SHOWNORMAL = 1,
-            SW_SHOWNOACTIVATE = 4,
-            SW_SHOW = 5
+            SW_SHOWNOACTIVATE = 4
         }
 
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]

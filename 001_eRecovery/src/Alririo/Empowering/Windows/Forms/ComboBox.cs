@@ -25,20 +25,8 @@ namespace Alririo.Empowering.Windows.Forms
         /// <summary>How many images the box holds; the designer leaves it 0.</summary>
         public int ImageCount { get; set; }
 
-        /// <summary>Whether the mouse is over the box.</summary>
+        /// <summary>Whether the mouse is over the box; the designer sets it false.</summary>
         public bool MouseEntered { get; set; }
-
-        protected override void OnMouseEnter(System.EventArgs e)
-        {
-            MouseEntered = true;
-            base.OnMouseEnter(e);
-        }
-
-        protected override void OnMouseLeave(System.EventArgs e)
-        {
-            MouseEntered = false;
-            base.OnMouseLeave(e);
-        }
 
         protected override void OnDrawItem(DrawItemEventArgs e)
         {

@@ -11,7 +11,7 @@ namespace Alririo.Empowering.Windows.Forms
             get { return percentage; }
             set
             {
-                percentage = System.Math.Max(0, System.Math.Min(100, value));
+                percentage = value;
                 Value = Minimum + (Maximum - Minimum) * percentage / 100;
             }
         }
