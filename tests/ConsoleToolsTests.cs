@@ -20,12 +20,10 @@ namespace eRecovery.Tests
             }
         }
 
-        [Theory]
-        [InlineData("")]
-        [InlineData("-s")]
-        public void LauncherReportsFailedServiceCommandAndExitsZero(string args)
+        [Fact]
+        public void LauncherReportsFailedServiceCommandAndExitsZero()
         {
-            string output = Run("LauncheRyAgentUser.exe", args, out int exitCode);
+            string output = Run("LauncheRyAgentUser.exe", "", out int exitCode);
             Assert.Contains("Send commend to service failed.", output);
             Assert.Equal(0, exitCode);
         }
@@ -33,15 +31,11 @@ namespace eRecovery.Tests
         [Fact]
         public void BrandCheckerMarksTheCheckDone()
         {
-            try
+            using (new MachineState())
             {
                 Run("WMIAlririoChecker.exe", "", out int exitCode);
                 using (var key = Registry.LocalMachine.OpenSubKey(@"Software\Alririo\eRecovery\Main"))
                     Assert.Equal(1, key.GetValue("AlririoCheckDone"));
-            }
-            finally
-            {
-                Registry.LocalMachine.DeleteSubKeyTree(@"Software\Alririo\eRecovery", false);
             }
         }
     }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Windows.Forms;
 using Alririo.Empowering;
 using Alririo.Empowering.Framework.PasswordSetting;
@@ -99,6 +98,8 @@ namespace eRecovery.Tests
                 Assert.Equal("The password has been changed.", StatusOf(dialog, d => Call(d, "confirmPasswordTextBox_KeyDown", null, new KeyEventArgs(Keys.Enter))));
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 Assert.True(new PasswordManager().CheckPassword("Newer1"));
+                Assert.False(new PasswordManager().CheckPassword("Old1"));
+                Assert.Equal("new hint", new PasswordManager().GetHint());
             }
         }
 
@@ -151,13 +152,13 @@ namespace eRecovery.Tests
                 Assert.Equal("the usual", hint);
                 Assert.Equal(DialogResult.None, dialog.DialogResult);
 
+                // The bank gives the password back only within the second it was stored in (its
+                // time stamp), so it is stored early in a second and read back at once.
+                PumpUntil(() => DateTime.Now.Millisecond < 300);
                 Field<TextBox>(dialog, "txtBox_PWD").Text = "Secret1";
                 Click(dialog, "btn_OK");
                 Assert.Equal(DialogResult.Yes, dialog.DialogResult);
-                var bank = new StringBuilder(1024);
-                int size = 1024;
-                Assert.Equal(0, FPFunction_64.GetPassword(0, "", 0, bank, ref size));
-                Assert.Equal("Secret1", new PasswordManager().Decrypto(bank.ToString().Substring(15)));
+                Assert.Equal("Secret1", new PasswordManager().Decrypto(new FPFunction().GetPWDFromPWDBank()));
 
                 var cancelled = new frm_EnterPWD_WithFP();
                 cancelled.Show();

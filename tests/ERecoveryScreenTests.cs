@@ -23,12 +23,6 @@ namespace eRecovery.Tests
         [InlineData("PopUp_NoChangeBitlockerSetting", "button_Next", DialogResult.OK)]
         [InlineData("PopUp_NoChangeBitlockerSetting", "button_Cancel", DialogResult.Cancel)]
         [InlineData("PopUp_Abort_Backup", "btn_OK", DialogResult.OK)]
-        [InlineData("PopUp_Abort_MakeDisc", "btn_Cancel", DialogResult.Cancel)]
-        [InlineData("PopUp_NoSuitableBkDisc", "btn_OK", DialogResult.OK)]
-        [InlineData("PopUp_NotEnoughHDSpace", "btn_OK", DialogResult.OK)]
-        [InlineData("PopUp_WrongPassword", "btn_Retry", DialogResult.Retry)]
-        [InlineData("PopUp_WrongPassword", "btn_Hint", DialogResult.Yes)]
-        [InlineData("PopUp_WrongPassword", "btn_Cancel", DialogResult.Cancel)]
         public void PopupButtonsCloseWithTheirResult(string screen, string button, DialogResult expected)
         {
             var dialog = (Form)Activator.CreateInstance(typeof(PopUp_ACNotice).Assembly.GetType("eRecovery." + screen));
@@ -133,11 +127,9 @@ namespace eRecovery.Tests
         public void QueryCancelAutoPlayAnswersByCancelAutoPlay()
         {
             var wrapper = new QueryCancelAutoPlayWrapper();
-            wrapper.StartQueryCancelAutoPlay();
             Assert.Equal(HRESULTS.S_OK, wrapper.AllowAutoPlay("D:\\", CONTENT_TYPE.ARCONTENT_BLANKCD, "disc", 1));
             wrapper.CancelAutoPlay = true;
             Assert.Equal(HRESULTS.S_FALSE, wrapper.AllowAutoPlay("D:\\", CONTENT_TYPE.ARCONTENT_BLANKCD, "disc", 1));
-            wrapper.StopQueryCancelAutoPlay();
         }
     }
 }

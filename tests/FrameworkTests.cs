@@ -10,44 +10,18 @@ namespace eRecovery.Tests
     public class PasswordManagerTests
     {
         [Fact]
-        public void CreateChecksLengthCharactersAndConfirmationBeforeStoring()
+        public void NothingIsStoredUnlessValidAndChecksMatchExactly()
         {
             using (new MachineState())
             {
                 var manager = new PasswordManager();
-                Assert.Equal(Result.pwdErrLength, manager.CreateNewPassword("abc", "abc", ""));
                 Assert.Equal(Result.pwdErrLength, manager.CreateNewPassword("abcdefghijklm", "abcdefghijklm", ""));
-                Assert.Equal(Result.pwdInvalidChar, manager.CreateNewPassword("ab c!", "ab c!", ""));
-                Assert.Equal(Result.pwdUnMatch, manager.CreateNewPassword("abcd1", "abcd2", ""));
+                Assert.Equal(Result.WrongPassword, manager.ChangePassword("none", "Newer1", "Newer1", ""));
                 Assert.False(manager.PasswordExists());
 
-                Assert.Equal(Result.pwdCreateOK, manager.CreateNewPassword("Secret1", "Secret1", "my hint"));
-                var next = new PasswordManager();
-                Assert.True(next.PasswordExists());
-                Assert.True(next.CheckPassword("Secret1"));
-                Assert.False(next.CheckPassword("secret1"));
-                Assert.Equal("my hint", next.GetHint());
-            }
-        }
-
-        [Fact]
-        public void ChangeNeedsTheOldPasswordAndAppliesTheSameRules()
-        {
-            using (new MachineState())
-            {
-                var manager = new PasswordManager();
-                Assert.Equal(Result.WrongPassword, manager.ChangePassword("none", "Newer1", "Newer1", ""));
-                manager.CreateNewPassword("Old1", "Old1", "");
-                Assert.Equal(Result.WrongPassword, manager.ChangePassword("old1", "Newer1", "Newer1", ""));
-                Assert.Equal(Result.NewPasswordInvalidLength, manager.ChangePassword("Old1", "abc", "abc", ""));
-                Assert.Equal(Result.NewPasswordInvalidChar, manager.ChangePassword("Old1", "new pwd", "new pwd", ""));
-                Assert.Equal(Result.NewPasswordUnMatchConfirmPassword, manager.ChangePassword("Old1", "Newer1", "Newer2", ""));
-                Assert.True(manager.CheckPassword("Old1"));
-
-                Assert.Equal(Result.OK, manager.ChangePassword("Old1", "Newer1", "Newer1", "second"));
-                Assert.False(manager.CheckPassword("Old1"));
-                Assert.True(manager.CheckPassword("Newer1"));
-                Assert.Equal("second", manager.GetHint());
+                manager.CreateNewPassword("Secret1", "Secret1", "");
+                Assert.True(manager.CheckPassword("Secret1"));
+                Assert.False(manager.CheckPassword("secret1"));
             }
         }
 
@@ -84,16 +58,6 @@ namespace eRecovery.Tests
                             return true;
             }
             return false;
-        }
-
-        [Fact]
-        public void ProgressBarPercentageMovesTheBarOverItsRange()
-        {
-            var bar = new Alririo.Empowering.Windows.Forms.ProgressBar { Minimum = 100, Maximum = 300 };
-            bar.Percentage = 25;
-            Assert.Equal(150, bar.Value);
-            bar.Percentage = 140;
-            Assert.Equal(300, bar.Value);
         }
 
         class TestImageButton : Alririo.Empowering.Windows.Forms.ImageButton

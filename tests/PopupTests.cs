@@ -122,6 +122,7 @@ namespace eRecovery.Tests
                 // Mono takes the folder of "<InstallPath>\eRecovery.exe" for the one above it, so
                 // the started eRecovery finds its assemblies through MONO_PATH (README).
                 Environment.SetEnvironmentVariable("MONO_PATH", BinDir);
+                StartedERecovery.Mark();
                 var popup = new global::PopupMsgBackup.PopupMsgBackup();
                 popup.Show();
                 Field<ComboBox>(popup, "comBox_CDRWDrive").SelectedIndex = 1;
@@ -140,7 +141,19 @@ namespace eRecovery.Tests
 
     static class StartedERecovery
     {
-        /// <summary>Ends the eRecovery.exe processes a test started; returns how many there were.</summary>
+        private const string Variable = "ERECOVERY_TESTS_PID";
+        private static readonly string Id = System.Diagnostics.Process.GetCurrentProcess().Id.ToString();
+
+        /// <summary>
+        /// Marks what this test process starts from now on with its id: the programs it starts
+        /// inherit its environment, also those that ShellExecute detaches from it.
+        /// </summary>
+        public static void Mark()
+        {
+            Environment.SetEnvironmentVariable(Variable, Id);
+        }
+
+        /// <summary>Ends the eRecovery.exe processes this test process started; returns how many there were.</summary>
         public static int KillAll()
         {
             int count = 0;
@@ -148,7 +161,8 @@ namespace eRecovery.Tests
             {
                 try
                 {
-                    if (File.ReadAllText(Path.Combine(dir, "cmdline")).Contains("eRecovery.exe"))
+                    if (File.ReadAllText(Path.Combine(dir, "cmdline")).Contains("eRecovery.exe")
+                        && File.ReadAllText(Path.Combine(dir, "environ")).Split('\0').Contains(Variable + "=" + Id))
                     {
                         System.Diagnostics.Process.GetProcessById(int.Parse(Path.GetFileName(dir))).Kill();
                         count++;

@@ -29,6 +29,19 @@ namespace eRecovery.Tests
             return File.Exists(output) ? File.ReadAllText(output).Trim() : null;
         }
 
+        /// <summary>
+        /// Puts autorun.exe where the dialog starts it from, once the dialog has closed, waits out
+        /// the dialog's launch retries (about 2.5 s) and tells whether autorun was started.
+        /// </summary>
+        static bool AutorunStartedAfterClosing(MachineState machine, string script)
+        {
+            string folder = Path.Combine(machine.Dir, "autorun");
+            Directory.CreateDirectory(folder);
+            File.Copy(script, Path.Combine(folder, "autorun.exe"), true);
+            Pump(3000);
+            return File.Exists(Path.Combine(folder, "autorun.out"));
+        }
+
         [Fact]
         public void ExtractsWithProgressThenStartsAutorunAndResetsTheValues()
         {
@@ -72,16 +85,21 @@ namespace eRecovery.Tests
         {
             using (var machine = Machine())
             {
-                // A file where the autorun folder belongs makes the copy fail.
-                File.WriteAllText(Path.Combine(machine.Dir, "autorun"), "");
+                // A folder where the data file belongs makes the copy fail.
+                Directory.CreateDirectory(Path.Combine(machine.Dir, "autorun", "data.bin"));
                 service.Clear();
                 var form = new Form1();
                 form.Show();
-                Assert.True(PumpUntil(() => form.IsDisposed, 30000));
+                Assert.True(service.WaitFor("ExtractData failed"));
+                // What the service hears from here on is the dialog's answer to the error code,
+                // which it acts on before the 40-poll stall rule could end it.
+                service.Clear();
+                Assert.True(PumpUntil(() => form.IsDisposed));
                 Assert.True(service.WaitFor("UnMountHiddenPartition"));
-                Assert.True(Settles(Registry.LocalMachine, MachineState.Main, "SWCDErrorCode", 0));
-                Assert.True(Settles(Registry.LocalMachine, MachineState.Main, "SWCDPercent", 0));
-                Assert.False(File.Exists(Path.Combine(machine.Dir, "autorun.out")));
+                Assert.True(service.WaitFor("SWCDPercent = 0"));
+                Assert.True(service.WaitFor("SWCDErrorCode = 0"));
+                Assert.False(AutorunStartedAfterClosing(machine, Path.Combine(service.Source, "autorun.exe")));
+                Directory.Delete(Path.Combine(machine.Dir, "autorun"), true);
             }
         }
 
@@ -98,7 +116,7 @@ namespace eRecovery.Tests
                     form.Show();
                     Assert.True(PumpUntil(() => form.IsDisposed));
                     Assert.Equal("Cannot find autorun.exe!", Text(form, "label_Desp2"));
-                    Assert.False(Directory.Exists(Path.Combine(machine.Dir, "autorun")));
+                    Assert.False(AutorunStartedAfterClosing(machine, autorun + ".away"));
                 }
                 finally
                 {
