@@ -99,7 +99,6 @@ namespace eRecovery.Tests
                 Assert.True(service.WaitFor("SWCDPercent = 0"));
                 Assert.True(service.WaitFor("SWCDErrorCode = 0"));
                 Assert.False(AutorunStartedAfterClosing(machine, Path.Combine(service.Source, "autorun.exe")));
-                Directory.Delete(Path.Combine(machine.Dir, "autorun"), true);
             }
         }
 
