@@ -38,8 +38,9 @@ namespace eRecoveryService
 
         private static void WriteLocalReg(string keyPath, string valueName, object value, RegistryValueKind kind)
         {
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(keyPath))
-                key.SetValue(valueName, value, kind);
+            using RegistryKey key = Registry.LocalMachine.CreateSubKey(keyPath);
+            key.SetValue(valueName, value, kind);
+            key.Flush();
             Program.Log("HKLM\\" + keyPath + " " + valueName + " = " + value);
         }
 
