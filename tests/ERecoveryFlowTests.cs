@@ -415,6 +415,7 @@ namespace eRecovery.Tests
             using (var window = new MainWindow())
             {
                 machine.Set(Registry.LocalMachine, MachineState.ERecovery, "InstallPath", machine.Dir);
+                SlowDisk(Path.Combine(machine.Dir, "autorun"));
                 var panel = new eRecovery_ReinstallExtract(Service.Proxy);
                 var bar = Field<Alririo.Empowering.Windows.Forms.ProgressBar>(panel, "progressBar1");
                 var shown = new System.Collections.Generic.List<int>();

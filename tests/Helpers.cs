@@ -25,6 +25,24 @@ namespace eRecovery.Tests
             return dir;
         }
 
+        /// <summary>
+        /// Makes the data file that an extraction into folder writes a pipe that this process drains
+        /// 64 KB at a time every 5 ms, as a slow disk would take it, so that the copy spans several
+        /// of the 500 ms progress polls on any machine.
+        /// </summary>
+        public static void SlowDisk(string folder)
+        {
+            string pipe = Path.Combine(folder, "data.bin");
+            Directory.CreateDirectory(folder);
+            Process.Start("mkfifo", "\"" + pipe + "\"").WaitForExit();
+            new Thread(() =>
+            {
+                using (FileStream input = File.OpenRead(pipe))
+                    while (input.Read(new byte[65536], 0, 65536) > 0)
+                        Thread.Sleep(5);
+            }) { IsBackground = true }.Start();
+        }
+
         /// <summary>Runs the message loop until the condition holds or the time is up.</summary>
         public static bool PumpUntil(Func<bool> condition, int milliseconds = 10000)
         {
@@ -211,8 +229,8 @@ namespace eRecovery.Tests
 
     /// <summary>
     /// The eRecovery service and agent stand-in, started as its README says, with a source folder
-    /// holding a script autorun.exe, its Autorun.inf and a sparse data file large enough that
-    /// copying it takes several polls.
+    /// holding a script autorun.exe, its Autorun.inf and a sparse data file that takes several
+    /// polls to copy to a SlowDisk.
     /// </summary>
     public sealed class ServiceFixture : IDisposable
     {
@@ -225,7 +243,7 @@ namespace eRecovery.Tests
             File.WriteAllText(Path.Combine(Source, "autorun.exe"), "#!/bin/sh\necho \"$@\" > \"$(dirname \"$0\")/autorun.out\"\n");
             File.WriteAllText(Path.Combine(Source, "Autorun.inf"), "[autorun]\nopen=autorun.exe /menu\n");
             using (FileStream data = File.Create(Path.Combine(Source, "data.bin")))
-                data.SetLength(300L * 1024 * 1024);
+                data.SetLength(30L * 1024 * 1024);
             var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Helpers.BinDir, "eRecoveryService.exe") + "\" \"" + Source + "\"")
             { UseShellExecute = false, RedirectStandardOutput = true };
             process = Process.Start(psi);

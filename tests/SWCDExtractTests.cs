@@ -47,6 +47,7 @@ namespace eRecovery.Tests
         {
             using (var machine = Machine())
             {
+                SlowDisk(Path.Combine(machine.Dir, "autorun"));
                 var form = new Form1();
                 var bar = Field<Alririo.Empowering.Windows.Forms.ProgressBar>(form, "progressBar_ExtractingData");
                 var shown = new List<int>();
