@@ -318,6 +318,8 @@ namespace eRecovery.Tests
                 var wizard = new Wizard_MakeANewSnapshot(Service.Proxy);
                 Assert.False(Field<Button>(wizard, "btn_Next").Enabled);
                 Assert.Equal(System.Drawing.Color.Red.ToArgb(), Field<Label>(wizard, "lbl_HdSpace").ForeColor.ToArgb());
+                Field<TextBox>(wizard, "txtBox_Name").Text = "Another name";
+                Assert.False(Field<Button>(wizard, "btn_Next").Enabled);
             }
         }
 
@@ -326,6 +328,8 @@ namespace eRecovery.Tests
         {
             using (BackupMachine(12544))
             {
+                // A first backup: the UBK_Info key does not exist yet.
+                Registry.CurrentUser.DeleteSubKeyTree(@"Software\alririo\eRecovery\BkMachine");
                 var wizard = new Wizard_MakeANewSnapshot(Service.Proxy);
                 wizard.Show();
                 Field<TextBox>(wizard, "txtBox_Name").Text = "Before update";

@@ -104,6 +104,13 @@ namespace eRecovery.Tests
                 dialog = new PopUp_DelBKWait(Path.Combine(machine.Dir, "gone"));
                 dialog.Show();
                 Assert.True(PumpUntil(() => dialog.DialogResult == DialogResult.Cancel));
+
+                // A deletion that never finishes ends the wait after 300 polls.
+                File.WriteAllText(backup, "[DELETE_POINT]\nDelete Done=false\n");
+                dialog = new PopUp_DelBKWait(machine.Dir);
+                typeof(PopUp_DelBKWait).GetField("PoolingCount", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(dialog, 299);
+                dialog.Show();
+                Assert.True(PumpUntil(() => dialog.DialogResult == DialogResult.Cancel));
             }
         }
 

@@ -70,7 +70,7 @@ namespace eRecovery.Tests
         [Fact]
         public void OpensWithTheMediaNeededAndTheBurners()
         {
-            using (Machine(null, 2))
+            using (var machine = Machine(null, 2))
             {
                 var popup = new global::PopupMsgBackup.PopupMsgBackup();
                 Assert.Equal("To burn the backup you need 3 blank CD(s) or 1 blank DVD(s).", Text(popup, "lbl_NeedCDs"));
@@ -80,6 +80,11 @@ namespace eRecovery.Tests
                 Assert.True(burners.Enabled);
                 Assert.Equal(0, Value(Registry.CurrentUser, MachineState.Main, "Launch_Type"));
                 Assert.Equal(0, Value(Registry.CurrentUser, MachineState.Main, "AppFeaFlag"));
+                Click(popup, "btn_CANCEL");
+
+                File.Delete(Path.Combine(machine.Dir, "FDInfo.dat"));
+                popup = new global::PopupMsgBackup.PopupMsgBackup();
+                Assert.Equal("To burn the backup you need 0 blank CD(s) or 0 blank DVD(s).", Text(popup, "lbl_NeedCDs"));
                 Click(popup, "btn_CANCEL");
             }
         }
@@ -126,6 +131,8 @@ namespace eRecovery.Tests
                 var popup = new global::PopupMsgBackup.PopupMsgBackup();
                 popup.Show();
                 Field<ComboBox>(popup, "comBox_CDRWDrive").SelectedIndex = 1;
+                // A first start: the per-user Main key does not exist yet.
+                Registry.CurrentUser.DeleteSubKeyTree(MachineState.Main);
                 Click(popup, "btn_OK");
 
                 Assert.True(window.Got(0x2B0F, 60029, 1));

@@ -240,9 +240,9 @@ namespace eRecovery
             // Support needs the Fingerprint value "1" under the Framework key and both native DLLs
             // in the system directory; a 64-bit process looks for the _64 files. A missing key
             // makes OpenSubKey return null, and the resulting exception is caught as false.
+            RegistryKey RKFPDLL = null;
             try
             {
-                RegistryKey RKFPDLL;
 
                 if (bis32Bit)
                 {
@@ -304,6 +304,11 @@ namespace eRecovery
             catch
             {
                 return false;
+            }
+            finally
+            {
+                if (RKFPDLL != null)
+                    RKFPDLL.Close();
             }
 
         }

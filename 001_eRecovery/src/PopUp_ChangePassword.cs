@@ -368,11 +368,13 @@ namespace eRecovery
                 // retry starts from empty boxes.
                 ResetUI();
                 passwordChangeStatus.ShowDialog(this);
+                passwordChangeStatus.Dispose();
             }
             else
             {
                 // Writes an INI-style marker (section Error) to a fixed file path instead of
-                // showing a dialog.
+                // showing a dialog, and keeps the dialog open as a failed change does.
+                returnResult = PasswordManager.PwdReturnResult.WrongPassword;
                 Alririo.Empowering.WIN32.WritePrivateProfileString("Error", "Password module is crashed", "1",
                     @"C:\Alririo\Empowering Technology\eRecovery\UIError.txt");
             }

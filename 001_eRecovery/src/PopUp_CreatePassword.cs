@@ -301,6 +301,7 @@ namespace eRecovery
             ResetUI();
             // A result outside the four handled cases leaves the status dialog's content unset.
             pp.ShowDialog(this);
+            pp.Dispose();
             if (ret == Alririo.Empowering.Framework.PasswordSetting.PasswordManager.PwdReturnResult.pwdCreateOK)
             {
                 // This is set only after the status dialog is dismissed. Setting DialogResult on

@@ -124,14 +124,14 @@ namespace eRecovery
             // in a backslash.
             string szFilePath = m_szPath + "\\Backup.dat";
 
-            if (File.Exists(szFilePath))
+            if (File.Exists(szFilePath) && PoolingCount <= 300)
             {
                 // Read the delete info from Backup.dat, make sure the delete was completed.             
                 string szValue;
                 IniFile iniFile = new IniFile(szFilePath);
                 szValue = iniFile.IniReadValue("DELETE_POINT", "Delete Done");
                 // Only the exact lowercase "true" counts as done. Any other value, or an absent
-                // key, keeps the timer polling.
+                // key, keeps the timer polling for up to 300 ticks (about five minutes).
                 if (szValue == "true")
                 {
                     Delete_timer.Enabled = false;
@@ -143,8 +143,8 @@ namespace eRecovery
             }
             else
             {
-                // A missing Backup.dat counts as the end of the wait, but the result is Cancel
-                // rather than OK.
+                // A missing Backup.dat, or a deletion that never finishes, counts as the end of
+                // the wait, but the result is Cancel rather than OK.
                 Delete_timer.Enabled = false;
                 bClose = true;
                 this.DialogResult = DialogResult.Cancel;

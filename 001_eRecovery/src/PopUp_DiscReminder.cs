@@ -144,6 +144,7 @@ namespace eRecovery
                         // only after that notice closes, so the user can try again.
                         PopUp_NoSuitableBkDisc npb = new PopUp_NoSuitableBkDisc();
                         npb.ShowDialog(this);
+                        npb.Dispose();
                         this.btn_Next.Enabled = true;
                     }
                 }

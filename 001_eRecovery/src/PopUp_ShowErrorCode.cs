@@ -331,7 +331,7 @@ namespace eRecovery
 					csErrMsg = "Cannot open Version.txt.";
 					break;
 
-				case 0x0C000001: // OI_REPEAT
+				case 0xC0000001: // OI_REPEAT
 					csErrMsg = "Image is opened. Repeating OpenImage.";
 					break;
 
@@ -709,7 +709,7 @@ namespace eRecovery
 					csErrMsg = "Cannot open Version.txt.";
 					break;
 
-				case 0x0c000001: // OI_REPEAT
+				case 0xc0000001: // OI_REPEAT
 					csErrMsg = "Image is opened. Repeating OpenImage.";
 					break;
 

@@ -101,6 +101,8 @@ namespace eRecovery
                     errCode = 0;
                 else
                     errCode = Convert.ToInt32(hkcu.GetValue("ErrCode").ToString());
+                if (hkcu != null)
+                    hkcu.Close();
 
                 string tmpStr = FindErrorDescription(errCode);
 
@@ -116,6 +118,8 @@ namespace eRecovery
                     strPath = "D";
                 else
                     strPath = hklm.GetValue("3rdDisk_Drive").ToString();
+                if (hklm != null)
+                    hklm.Close();
 
                 strPath += ":\\erData";
 
@@ -261,6 +265,7 @@ namespace eRecovery
                 WIN32.PostMessage(eRecovery_hWnd, 11000 + 100 + 23, 60023, 0);                
                 this.DialogResult = DialogResult.Cancel;
             }
+            abort_makeDisc.Dispose();
         }
 
         /// <summary>

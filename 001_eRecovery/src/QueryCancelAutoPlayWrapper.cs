@@ -33,6 +33,7 @@ System.Runtime.InteropServices.UCOMIRunningObjectTable ROT;
 if( 0 <= Ole32.GetRunningObjectTable(0,out ROT))
 {
 ROT.Revoke(this.dwRegisterROT);
+this.dwRegisterROT = 0;
 Ole32.CoUninitialize();
 }
 }

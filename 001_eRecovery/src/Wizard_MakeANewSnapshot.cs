@@ -162,12 +162,13 @@ namespace eRecovery
         }
         /// <summary>
         /// Computes the DPI ratio against 96 (for example 120 / 96 = 1.25), but the result is not
-        /// applied to any control yet. The Graphics object created here is not disposed.
+        /// applied to any control yet.
         /// </summary>
         private void AdjustTextSize()
         {
             Graphics graph = this.CreateGraphics();
             float dpiRate = graph.DpiX / 96f;
+            graph.Dispose();
         }
         /// <summary>
         /// Clean up any resources being used.
@@ -366,15 +367,14 @@ namespace eRecovery
         #region Set Component Style
         /// <summary>
         /// Fills the size labels and the default name, and decides whether Next starts enabled.
-        /// Both registry keys must already exist: OpenSubKey returns null for a missing key, and
-        /// the first GetValue would then throw.
+        /// A missing registry key reads like a key without values.
         /// </summary>
         private void SetComponentStyle()
         {
             RegistryKey machineKey = Registry.CurrentUser.OpenSubKey("Software\\alririo\\eRecovery\\BkMachine\\UBK_Info", true);
             RegistryKey mainKey = Registry.CurrentUser.OpenSubKey("Software\\alririo\\eRecovery\\Main", true);
 
-            if (machineKey.GetValue("Incremental_Count") == null)
+            if (machineKey?.GetValue("Incremental_Count") == null)
             {
                 this.m_totalUserBackupCount = 0;
             }
@@ -383,7 +383,7 @@ namespace eRecovery
                 this.m_totalUserBackupCount = Convert.ToInt32(machineKey.GetValue("Incremental_Count").ToString());
             }
 
-            if (mainKey.GetValue("Backup_Estimated_ImageSize") == null)
+            if (mainKey?.GetValue("Backup_Estimated_ImageSize") == null)
             {
                 this.m_estimatedImgSize = 0;
             }
@@ -410,7 +410,7 @@ namespace eRecovery
             }
 
             //-------------------------------------------
-            if (mainKey.GetValue("3rdDisk_FreeMB") == null)
+            if (mainKey?.GetValue("3rdDisk_FreeMB") == null)
             {
                 this.m_availableHDSize = 0;
             }
@@ -421,7 +421,7 @@ namespace eRecovery
                 this.m_availableHDSize = Convert.ToDouble(mainKey.GetValue("3rdDisk_FreeMB").ToString()) / 1024;
             }
 
-            if (mainKey.GetValue("3rdDisk_Drive") != null)
+            if (mainKey?.GetValue("3rdDisk_Drive") != null)
                 this.m_drive = mainKey.GetValue("3rdDisk_Drive").ToString();
 
             // Subtracts 0.05 GB of headroom before the value is shown and compared. For example,
@@ -445,8 +445,8 @@ namespace eRecovery
                 this.btn_Next.Enabled = false;
             }
 
-            machineKey.Close();
-            mainKey.Close();
+            machineKey?.Close();
+            mainKey?.Close();
         }
         #endregion
 
@@ -457,7 +457,7 @@ namespace eRecovery
         /// </summary>
         private void btn_Next_Click(object sender, System.EventArgs e)
         {
-            RegistryKey machineKey = Registry.CurrentUser.OpenSubKey("Software\\alririo\\eRecovery\\BkMachine\\UBK_Info", true);
+            RegistryKey machineKey = Registry.CurrentUser.CreateSubKey("Software\\alririo\\eRecovery\\BkMachine\\UBK_Info");
             machineKey.SetValue("Disc_Title", this.txtBox_Name.Text);
             this.m_erServer.WriteLocalReg("Software\\alririo\\eRecovery\\BkMachine", "Remark", this.txtBox_Name.Text, RegistryValueKind.String);
             Wizard_BackupReminder wbr = new Wizard_BackupReminder(m_erServer);
@@ -470,6 +470,7 @@ namespace eRecovery
                 //1. click back button
                 Close();
             }
+            wbr.Dispose();
 
             // This Close runs after the form may already be closed, so the registry key is
             // released on both paths.
@@ -489,12 +490,13 @@ namespace eRecovery
             {
                 DialogResult = DialogResult.Cancel;
             }
+            pab.Dispose();
         }
         #endregion
 
         /// <summary>
-        /// Blocks an empty name but accepts whitespace. This handler re-enables Next even when
-        /// SetComponentStyle disabled it for lack of space.
+        /// Blocks an empty name but accepts whitespace. Next stays disabled while
+        /// SetComponentStyle's space check fails.
         /// </summary>
         private void txtBox_Name_TextChanged(object sender, System.EventArgs e)
         {
@@ -504,7 +506,7 @@ namespace eRecovery
             }
             else
             {
-                this.btn_Next.Enabled = true;
+                this.btn_Next.Enabled = this.m_availableHDSize > m_estimatedImgSize;
             }
         }
     }

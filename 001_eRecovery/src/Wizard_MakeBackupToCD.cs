@@ -605,6 +605,7 @@ namespace eRecovery
         {
             Graphics g = this.CreateGraphics();
             float dpi = g.DpiX / 96; //intel 950 dpi=120, intel 82662 dpi=96
+            g.Dispose();
             
         }
         /// <summary>
@@ -634,6 +635,7 @@ namespace eRecovery
         {
             RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\alririo\eRecovery\BurnMachine", true);
             key.SetValue("Burned_Disc_Name", lbl_volumeName.Text);
+            key.Close();
             eRecovery_hWnd = WIN32.FindWindow(null, "testERecovery");
             IntPtr handle = this.Handle;
             WIN32.PostMessage(eRecovery_hWnd, 0x2B0F, 0xEA7C, handle.ToInt32());

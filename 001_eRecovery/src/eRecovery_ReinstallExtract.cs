@@ -120,7 +120,7 @@ namespace eRecovery
                         // The total is built from the high and low 32-bit parts reported by
                         // FindFirstFile/FindNextFile and added to the running total. A value of 0
                         // in the high part leaves only nFileSizeLow.
-                        long fileSize = stFindData.nFileSizeHigh * uint.MaxValue + stFindData.nFileSizeHigh + stFindData.nFileSizeLow;
+                        long fileSize = (long)stFindData.nFileSizeHigh * uint.MaxValue + stFindData.nFileSizeHigh + stFindData.nFileSizeLow;
                         pllSize += fileSize;
                     }
                     else if ((stFindData.dwFileAttributes & FILE_ATTRIBUTE_DIRECTORY) != 0
@@ -146,7 +146,7 @@ namespace eRecovery
 
                 if (file != INVALID_HANDLE_VALUE)
                 {
-                    long fileSize = stFindData.nFileSizeHigh * uint.MaxValue + stFindData.nFileSizeHigh + stFindData.nFileSizeLow;
+                    long fileSize = (long)stFindData.nFileSizeHigh * uint.MaxValue + stFindData.nFileSizeHigh + stFindData.nFileSizeLow;
                     pllSize += fileSize;
                 }
             }
@@ -347,6 +347,8 @@ namespace eRecovery
                 autoPath = keyEricoi.GetValue("InstallPath").ToString();
             else
                 autoPath = @"C:\Alririo\Empowering Technology\eRecovery";
+            if (keyEricoi != null)
+                keyEricoi.Close();
 
             return autoPath;
         }

@@ -139,6 +139,7 @@ namespace eRecovery
 
             Version version = typeof(eRecovery_UserCtl_Password).Assembly.GetName().Version;
             lbl_version.Text = String.Format("{0}{1}.{2}.{3}", "Alririo eRecovery Management    ", version.Major, version.Minor, version.Build);
+            SetVersionTooltip();
 		}
 
 		/// <summary> 
@@ -344,6 +345,8 @@ namespace eRecovery
             {
                 strInstallPath = @"C:\Alririo\Empowering Technology\eRecovery";
             }
+            if (eRKey != null)
+                eRKey.Close();
             return strInstallPath;
         }
 
@@ -371,9 +374,8 @@ namespace eRecovery
         }
         private void label_ChangePassword_MouseLeave(object sender, EventArgs e)
         {
-            // This restores the TravelMate foreground colour even on Aspire, where the constructor
-            // set the label to black.
-            this.label_ChangePassword.ForeColor = Color.FromArgb(3, 62, 104);
+            // This restores the foreground colour the constructor set for the model.
+            this.label_ChangePassword.ForeColor = model == ModelEnum.Aspire ? Color.FromArgb(0, 0, 0) : Color.FromArgb(3, 62, 104);
         }
 
         private void lbl_version_MouseHover(object sender, EventArgs e)
@@ -384,7 +386,7 @@ namespace eRecovery
  
             // The version key under the current user is opened writable and is read only for
             // administrators. Each present value adds "name, value" plus a newline, except SWCD,
-            // which has no trailing newline.
+            // which has no trailing newline. The result replaces the version tooltip's text.
             if (principal.IsInRole(WindowsBuiltInRole.Administrator))
             {
                 RegistryKey subKey = Registry.CurrentUser;
@@ -423,6 +425,9 @@ namespace eRecovery
                     eRVersionKey.Close();
                 }
             }
+            if (strVersion != null)
+                m_ToolTip.SetToolTip(this.lbl_version, strVersion);
+            identity.Dispose();
         }
 
         private void imageButton_Password_Click(object sender, EventArgs e)
@@ -458,6 +463,7 @@ namespace eRecovery
                 {
                     bNeedLog = false;
                 }
+                LogInfo_Reg.Close();
             }
             catch
             {
@@ -491,6 +497,7 @@ namespace eRecovery
                         szLogPath = @"C:\Alririo\Empowering Technology\Logs";
                     }
                 }
+                ERLanch_Reg.Close();
             }
             catch
             {

@@ -268,12 +268,12 @@ namespace PopupMsgBackup
             }
             IniFile m_Ini = new IniFile(szInstallPath + @"\FDInfo.dat");
             szIni = m_Ini.IniReadValue("FD_INFO", "CD_Needed");
-            n32_NeedCD = Convert.ToInt32(szIni);
+            int.TryParse(szIni, out n32_NeedCD);
             string szDVDsize;
             szDVDsize = m_Ini.IniReadValue("FD_INFO", "DVD_Needed");
-            n32_NeedDVD = Convert.ToInt32(szDVDsize);
+            int.TryParse(szDVDsize, out n32_NeedDVD);
             szImageSize = m_Ini.IniReadValue("FD_INFO", "Estimated_ImageSize");
-            Convert.ToDouble(szImageSize);
+            double.TryParse(szImageSize, out double imageSize);
          
             ResourceManager rm = new ResourceManager("PopupMsgBackup.myRes", typeof(PopupMsgBackup).Assembly);
             lbl_NeedCDs.Text = rm.GetString("NeedMediaStr1", culture) + " " + n32_NeedCD + rm.GetString("NeedMediaStr2", culture) + n32_NeedDVD + rm.GetString("NeedMediaStr3", culture);
@@ -566,7 +566,7 @@ namespace PopupMsgBackup
             {
                 ChannelServices.UnregisterChannel(this.m_IpcCh);
             }
-			RegistryKey MainKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\alririo\eRecovery\Main", true);
+			RegistryKey MainKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\alririo\eRecovery\Main");
 			
 			RegistryKey ERdata = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\alririo\Empowering Technology 2.5\Framework", false);
 			if (ERdata !=null)
@@ -598,6 +598,7 @@ namespace PopupMsgBackup
 
                     myProc.StartInfo.FileName = szERPath + @"\eRecovery.exe";
                     myProc.Start();
+                    myProc.Dispose();
                 }
                 erkey.Close();
                 Thread.Sleep(1000);
@@ -685,6 +686,8 @@ namespace PopupMsgBackup
                 string languag = Thread.CurrentThread.CurrentCulture.Parent.Name;
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo(languag);
             }
+            if (regkey != null)
+                regkey.Close();
         }
 
 		private void PopupMsgBackup_Load(object sender, System.EventArgs e)

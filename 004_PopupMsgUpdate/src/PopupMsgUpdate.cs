@@ -275,6 +275,7 @@ namespace PopupMsgUpdate
                         // CurrentCulture also changes here, so number and date formatting switch
                         // to en-US too.
                         Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                        pRegKeyFirstRun.Close();
                         return;
                     }
 
@@ -285,10 +286,13 @@ namespace PopupMsgUpdate
                     {
                         Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
                         Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                        pRegKeyFirstRun.Close();
                         return;
                     }
                 }
             }
+            if (pRegKeyFirstRun != null)
+                pRegKeyFirstRun.Close();
 
             // Non-fallback path changes only the UI culture, leaving formatting on the user
             // culture; an invariant culture yields an empty name, i.e. the invariant UI culture.

@@ -200,6 +200,8 @@ namespace SWCDExtract
 			{
 				szPath = @"C:\Alririo\Empowering Technology\eRecovery";
 			}
+			if (myReg != null)
+				myReg.Close();
 			return szPath;
 
 		}

@@ -63,7 +63,7 @@ namespace Alririo.Empowering.DrawingTools
                 rectDes = new Rectangle(x + LT.Width, y, width - LT.Width - R.Width, LB.Height);
                 Drawing.DrawTexture(g, rectDes, LB);
 
-                rectDes = new Rectangle(x + B.Width, y + height - L.Height, width - RT.Width - B.Width, L.Height);
+                rectDes = new Rectangle(x + RT.Width, y + height - L.Height, width - RT.Width - B.Width, L.Height);
                 Drawing.DrawTexture(g, rectDes, L);
 
                 if (C != null)
