@@ -7,14 +7,14 @@ namespace LauncheRyAgentUser
     {
         static int Main(string[] args)
         {
-            int i = 0;
+            int command = 0;
             if (args.Length == 0)
             {
-                i = 188;
+                command = 188;
             }
             else
             {
-                if (args[0].ToLower().Equals("-s")) i = 187;
+                if (args[0].ToLower().Equals("-s")) command = 187;
             }
             try
             {
@@ -22,7 +22,7 @@ namespace LauncheRyAgentUser
                 sc.ServiceName = "eRecoveryService";
                 // Windows accepts custom service commands only from 128 to 255, and both 187 and
                 // 188 fall in that range.
-                sc.ExecuteCommand(i);
+                sc.ExecuteCommand(command);
                 sc.Close();
                 sc.Dispose();
             }

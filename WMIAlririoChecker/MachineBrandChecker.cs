@@ -46,13 +46,13 @@ namespace WMIAlririoChecker
                 {
                     // Stays true until some instance reports a recognised maker. Only then is the
                     // product vendor query skipped and the "Alririo" = 0 marker left unwritten.
-                    bool gotAlririo = true;  
+                    bool brandUnknown = true;  
                     string valueStr = ""; 
-                    WqlObjectQuery o = new WqlObjectQuery("Select * from " + wmiCSQuery);
-                    ManagementObjectSearcher ComputerSerach = new ManagementObjectSearcher(o);
-                    if (ComputerSerach != null)
+                    WqlObjectQuery query = new WqlObjectQuery("Select * from " + wmiCSQuery);
+                    ManagementObjectSearcher ComputerSearch = new ManagementObjectSearcher(query);
+                    if (ComputerSearch != null)
                     {
-                        foreach (ManagementObject mo in ComputerSerach.Get())
+                        foreach (ManagementObject mo in ComputerSearch.Get())
                         {
                             if (mo["Manufacturer"] != null)
                             {
@@ -62,7 +62,7 @@ namespace WMIAlririoChecker
                                 valueStr = mo["Manufacturer"].ToString().ToLower();
                                 // Set false before testing and reset in the else branch, so only a
                                 // recognised maker clears the flag.
-                                gotAlririo = false;
+                                brandUnknown = false;
                                 if (valueStr.IndexOf("alririo") >= 0)
                                 {
                                     AlririoKey.SetValue(propName, "ALRIRIO");
@@ -76,28 +76,28 @@ namespace WMIAlririoChecker
                                     AlririoKey.SetValue(propName, "PELRAVO");
                                 }
                                 else
-                                    gotAlririo = true;
+                                    brandUnknown = true;
                             }
                         }
                     }
 
-                    if (gotAlririo)
+                    if (brandUnknown)
                     {
                         // Reuses the same query object and searcher. The vendor check uses
                         // StartsWith, which is stricter than the IndexOf test used for the
                         // manufacturer.
-                        o.QueryString = "Select * from " + wmiCSPQuery;
-                        ComputerSerach.Query = o;
-                        if (ComputerSerach != null)
+                        query.QueryString = "Select * from " + wmiCSPQuery;
+                        ComputerSearch.Query = query;
+                        if (ComputerSearch != null)
                         {
-                            foreach (ManagementObject mo in ComputerSerach.Get())
+                            foreach (ManagementObject mo in ComputerSearch.Get())
                             {
                                 // Once one vendor matches, later instances are ignored, so the
                                 // first recognised vendor wins.
-                                if ((gotAlririo) && (mo["Vendor"] != null))
+                                if ((brandUnknown) && (mo["Vendor"] != null))
                                 {
                                     valueStr = mo["Vendor"].ToString().ToLower();
-                                    gotAlririo = false;
+                                    brandUnknown = false;
                                     if (valueStr.StartsWith("alririo"))
                                     {
                                         AlririoKey.SetValue(propName, "ALRIRIO");
@@ -110,7 +110,7 @@ namespace WMIAlririoChecker
                                     {
                                         AlririoKey.SetValue(propName, "PELRAVO");
                                     }
-                                    else gotAlririo = true;
+                                    else brandUnknown = true;
                                 }
                             }
                         }
@@ -118,14 +118,14 @@ namespace WMIAlririoChecker
 
                     // Brand is not touched for an unknown maker, so a value written on an earlier
                     // run stays in place.
-                    if (gotAlririo) 
+                    if (brandUnknown) 
                     {
                         AlririoKey.SetValue("Alririo", 0);
                     }
                     AlririoKey.Close();
-                    if (ComputerSerach != null)
+                    if (ComputerSearch != null)
                     {
-                        ComputerSerach.Dispose();
+                        ComputerSearch.Dispose();
                     }
                 }
             }
