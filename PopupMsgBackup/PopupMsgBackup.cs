@@ -207,7 +207,7 @@ namespace PopupMsgBackup
                 lbl_NeedCDs.BackColor = Color.FromArgb(242, 242, 242);
                 label_Popup_Desp3.BackColor = Color.FromArgb(242, 242, 242);
                 label_Popup_Desp4.BackColor = Color.FromArgb(242, 242, 242);
-                remindCB.BackColor = Color.FromArgb(242, 242, 242); ;
+                remindCB.BackColor = Color.FromArgb(242, 242, 242);
                 picBox_TitleIcon.BackColor = Color.FromArgb(242, 242, 242);
 
                 comBox_CDRWDrive.SelectedBackColor = Color.FromArgb(164, 218, 121);
@@ -228,7 +228,7 @@ namespace PopupMsgBackup
                 lbl_NeedCDs.BackColor = Color.FromArgb(194, 207, 218);
                 label_Popup_Desp3.BackColor = Color.FromArgb(194, 207, 218);
                 label_Popup_Desp4.BackColor = Color.FromArgb(194, 207, 218);
-                remindCB.BackColor = Color.FromArgb(194, 207, 218); ;
+                remindCB.BackColor = Color.FromArgb(194, 207, 218);
                 picBox_TitleIcon.BackColor = Color.FromArgb(194, 207, 218);
 
                 comBox_CDRWDrive.SelectedBackColor = Color.FromArgb(78, 193, 251);
@@ -614,19 +614,19 @@ namespace PopupMsgBackup
             }
             WIN32.PostMessage(n_hwnd, 0x2B0F, 60029, this.comBox_CDRWDrive.SelectedIndex);
 
-			int n_hwnd2 = WIN32.FindWindow(null, "eRecoveryAgent");
-			WIN32.PostMessage(n_hwnd2, 0x2B0F, 60030, 0);
+			int n_hwndAgent = WIN32.FindWindow(null, "eRecoveryAgent");
+			WIN32.PostMessage(n_hwndAgent, 0x2B0F, 60030, 0);
 			
 			this.Close();
 			MainKey.Close();
-			int uMain1 = WIN32.FindWindow(null, "Alririo Empowering Technology");
-			if (uMain1 != 0)
-				WIN32.SetForegroundWindow(uMain1);
+			int n_hwndMain = WIN32.FindWindow(null, "Alririo Empowering Technology");
+			if (n_hwndMain != 0)
+				WIN32.SetForegroundWindow(n_hwndMain);
 		}
 
 		private void ApplyUILangSetting()
 		{
-            string Oem_CSPLang = System.Threading.Thread.CurrentThread.CurrentCulture.Parent.Name; ;
+            string Oem_CSPLang = System.Threading.Thread.CurrentThread.CurrentCulture.Parent.Name;
 			RegistryKey regkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\alririo\Empowering Technology 2.5\Framework", false);
             if (regkey != null && regkey.GetValue("MachineType") != null && Convert.ToInt32(regkey.GetValue("MachineType").ToString()) == 0)
             {
@@ -645,8 +645,8 @@ namespace PopupMsgBackup
                         }
                         else
                         {
-                            string languag = Thread.CurrentThread.CurrentCulture.Parent.Name;
-                            Thread.CurrentThread.CurrentUICulture = new CultureInfo(languag);
+                            string language = Thread.CurrentThread.CurrentCulture.Parent.Name;
+                            Thread.CurrentThread.CurrentUICulture = new CultureInfo(language);
                         }
                     }
                     else
@@ -670,21 +670,21 @@ namespace PopupMsgBackup
                         }
                         else
                         {
-                            string languag = Thread.CurrentThread.CurrentCulture.Parent.Name;
-                            Thread.CurrentThread.CurrentUICulture = new CultureInfo(languag);
+                            string language = Thread.CurrentThread.CurrentCulture.Parent.Name;
+                            Thread.CurrentThread.CurrentUICulture = new CultureInfo(language);
                         }
                     }
                     else
                     {
-                        string languag = Thread.CurrentThread.CurrentCulture.Parent.Name;
-                        Thread.CurrentThread.CurrentUICulture = new CultureInfo(languag);
+                        string language = Thread.CurrentThread.CurrentCulture.Parent.Name;
+                        Thread.CurrentThread.CurrentUICulture = new CultureInfo(language);
                     }
                 }
             }
             else
             {
-                string languag = Thread.CurrentThread.CurrentCulture.Parent.Name;
-                Thread.CurrentThread.CurrentUICulture = new CultureInfo(languag);
+                string language = Thread.CurrentThread.CurrentCulture.Parent.Name;
+                Thread.CurrentThread.CurrentUICulture = new CultureInfo(language);
             }
             if (regkey != null)
                 regkey.Close();

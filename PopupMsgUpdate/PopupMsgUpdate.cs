@@ -83,10 +83,9 @@ namespace PopupMsgUpdate
                 }
                 else
                 {
-                    string UBKChangedMB = pRegKey.GetValue("UBK_ChangedMB").ToString();
                     // Throws FormatException if the stored value is not an integer, or
                     // OverflowException if it exceeds Int32, and the form is never built.
-                    int UBK_ChangedMB = Convert.ToInt32(UBKChangedMB);
+                    int UBK_ChangedMB = Convert.ToInt32(pRegKey.GetValue("UBK_ChangedMB").ToString());
 
                     if (UBK_ChangedMB < 0)
                     {
@@ -260,44 +259,44 @@ namespace PopupMsgUpdate
             // Parent of a specific culture is its neutral language, so "pl-PL" gives "pl".
             string lang = Thread.CurrentThread.CurrentCulture.Parent.Name;
 
-            RegistryKey pRegKeyFirstRun = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\alririo\\Empowering Technology 2.5\\Framework", false);
+            RegistryKey pRegKeyFramework = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\alririo\\Empowering Technology 2.5\\Framework", false);
             // Only MachineType 0 applies the English fallback; a missing key or other type goes
             // straight to the neutral-culture setting.
-            if ((pRegKeyFirstRun != null) && (pRegKeyFirstRun.GetValue("MachineType") != null) && (Convert.ToInt32(pRegKeyFirstRun.GetValue("MachineType").ToString()) == 0))
+            if ((pRegKeyFramework != null) && (pRegKeyFramework.GetValue("MachineType") != null) && (Convert.ToInt32(pRegKeyFramework.GetValue("MachineType").ToString()) == 0))
             {
-                if (pRegKeyFirstRun.GetValue("AllLanguage") != null)
+                if (pRegKeyFramework.GetValue("AllLanguage") != null)
                 {
                     // With AllLanguage 0 these nine languages fall back to en-US; AllLanguage
                     // nonzero skips the fallback.
-                    if (((Convert.ToInt32(pRegKeyFirstRun.GetValue("AllLanguage").ToString()) == 0)) && (lang.Equals("cs") || lang.Equals("da") || lang.Equals("fi") || lang.Equals("el") || lang.Equals("hu") || lang.Equals("no") || lang.Equals("pl") || lang.Equals("ru") || lang.Equals("tr")))
+                    if (((Convert.ToInt32(pRegKeyFramework.GetValue("AllLanguage").ToString()) == 0)) && (lang.Equals("cs") || lang.Equals("da") || lang.Equals("fi") || lang.Equals("el") || lang.Equals("hu") || lang.Equals("no") || lang.Equals("pl") || lang.Equals("ru") || lang.Equals("tr")))
                     {
                         Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
                         // CurrentCulture also changes here, so number and date formatting switch
                         // to en-US too.
                         Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
-                        pRegKeyFirstRun.Close();
+                        pRegKeyFramework.Close();
                         return;
                     }
 
                 }
-                else if (pRegKeyFirstRun.GetValue("BaseFolder") != null)
+                else if (pRegKeyFramework.GetValue("BaseFolder") != null)
                 {
                     if (lang.Equals("cs") || lang.Equals("da") || lang.Equals("fi") || lang.Equals("el") || lang.Equals("hu") || lang.Equals("no") || lang.Equals("pl") || lang.Equals("ru") || lang.Equals("tr"))
                     {
                         Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
                         Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
-                        pRegKeyFirstRun.Close();
+                        pRegKeyFramework.Close();
                         return;
                     }
                 }
             }
-            if (pRegKeyFirstRun != null)
-                pRegKeyFirstRun.Close();
+            if (pRegKeyFramework != null)
+                pRegKeyFramework.Close();
 
             // Non-fallback path changes only the UI culture, leaving formatting on the user
             // culture; an invariant culture yields an empty name, i.e. the invariant UI culture.
-            string sLCID = Thread.CurrentThread.CurrentCulture.Parent.Name;
-            Thread.CurrentThread.CurrentUICulture = new CultureInfo(sLCID);
+            string cultureName = Thread.CurrentThread.CurrentCulture.Parent.Name;
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(cultureName);
         }
 
 

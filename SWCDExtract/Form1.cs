@@ -28,7 +28,7 @@ namespace SWCDExtract
 		
 		private System.IntPtr INVALID_HANDLE_VALUE = new System.IntPtr(-1);
 		private long PollingSize = 0;
-		private long PrePolingSize = 1;
+		private long PrePollingSize = 1;
 		private long MaxExtractSize = 796917760;//760MB
 		private int PollingSizeSameCount = 0;
 		private int PrePollingPercent = 0;
@@ -60,14 +60,14 @@ namespace SWCDExtract
                         RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"Software\alririo\Empowering Technology 2.5\Framework", false);
                         if (regKey != null)
                         {
-                            object ob = regKey.GetValue("AppearanceChange", null);
+                            object value = regKey.GetValue("AppearanceChange", null);
                             regKey.Close();
 
-                            if (ob != null)
+                            if (value != null)
                             {
                                 // A value of 1 selects Aspire and any other number selects
                                 // TravelMate.
-                                model = (Convert.ToInt32(ob.ToString()) == 1) ? ModelEnum.Aspire : ModelEnum.TravelMate;
+                                model = (Convert.ToInt32(value.ToString()) == 1) ? ModelEnum.Aspire : ModelEnum.TravelMate;
                             }
                         }
                     }
@@ -272,7 +272,6 @@ namespace SWCDExtract
 			IntPtr hFind;
             string szSource;
             string szFilePath;
-            string szSubSourceString;
 			long Lowlength;
 			long Highlength;
 
@@ -303,8 +302,7 @@ namespace SWCDExtract
                         if (szFilePath[szFilePath.Length - 1] != '\\')
                             szFilePath += @"\";
                         szFilePath += findData.cFileName;
-                        szSubSourceString = szFilePath;
-                        MyGetFileSize(ref pllSize, szSubSourceString);
+                        MyGetFileSize(ref pllSize, szFilePath);
                     }
 				} while (WIN32.FindNextFile(hFind, out findData));
 			}
