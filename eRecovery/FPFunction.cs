@@ -209,14 +209,14 @@ namespace eRecovery
         /// </summary>
         public bool bProfileExist()
         {
-            bool bReturnStaus = false;
+            bool bReturnStatus = false;
 
             if (IsUserProfileExist()==0)
             {
-                bReturnStaus = true;
+                bReturnStatus = true;
             }
 
-            return bReturnStaus;
+            return bReturnStatus;
         }
 
         public void instEncryptData(string aKEY, string adat, int aDataLen, StringBuilder aCryptData, ref int aSize)

@@ -96,15 +96,15 @@ namespace eRecovery
             eRecovery_hWnd = WIN32.FindWindow(null, "testERecovery");
             // Reading Handle creates the window handle before the dialog is shown, so it can be
             // passed in lParam and replies can reach WndProc.
-            System.IntPtr handler = base.Handle;
+            System.IntPtr handle = base.Handle;
             // 60028 is posted for every type, with this dialog's handle so the main window knows
             // where to reply.
-            WIN32.PostMessage(eRecovery_hWnd, 11000 + 100 + 23, 60028, handler.ToInt32());
+            WIN32.PostMessage(eRecovery_hWnd, 11000 + 100 + 23, 60028, handle.ToInt32());
 
             if (m_type == PopUp_CheckChange.TYPE_CHECK_CHANGE)
             {
                 // if this is for burning disc, send additional message to eRecovery to tell him I'm ready
-                WIN32.PostMessage(eRecovery_hWnd, 11000 + 100 + 23, 60033, handler.ToInt32());
+                WIN32.PostMessage(eRecovery_hWnd, 11000 + 100 + 23, 60033, handle.ToInt32());
             }
         }
 
@@ -128,10 +128,7 @@ namespace eRecovery
             switch (msg.Msg)
             {
                 case 11000 + 100 + 23:  // WM_MSG_FROM_ERECOVERY
-                    System.IntPtr wParam = msg.WParam;
-                    int nWParam = wParam.ToInt32();
-                    System.IntPtr lParam = msg.LParam;
-                    int nLParam = lParam.ToInt32();
+                    int nWParam = msg.WParam.ToInt32();
 
                     if (nWParam == 60033)    // project is ready to start
                     {

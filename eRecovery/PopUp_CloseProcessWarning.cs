@@ -42,11 +42,11 @@ namespace eRecovery
 						Microsoft.Win32.RegistryKey hkSWAlririo = locmachine.OpenSubKey("Software\\alririo\\Empowering Technology 2.5\\Framework",false);
 						if(hkSWAlririo != null)
 						{
-							object go = hkSWAlririo.GetValue("AppearanceChange", null);
+							object value = hkSWAlririo.GetValue("AppearanceChange", null);
 							hkSWAlririo.Close();
 							// A value of 1 selects Aspire. Any other number selects TravelMate.
-							if(go != null)
-								model = (System.Convert.ToInt32(go.ToString()) == 1) ? ModelEnum.Aspire : ModelEnum.TravelMate;
+							if(value != null)
+								model = (System.Convert.ToInt32(value.ToString()) == 1) ? ModelEnum.Aspire : ModelEnum.TravelMate;
 						}
 					}
 					catch

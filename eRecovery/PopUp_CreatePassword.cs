@@ -274,7 +274,7 @@ namespace eRecovery
             // The base name must resolve in the assembly that defines eRecovery_UserCtl_Password,
             // not in this form's resources.
             ResourceManager resourceManager = new ResourceManager("eRecovery.myRes", typeof(eRecovery_UserCtl_Password).Assembly);
-            PopUp_PasswordStatus pp = new PopUp_PasswordStatus();
+            PopUp_PasswordStatus passwordStatus = new PopUp_PasswordStatus();
 
             // The manager validates and creates in one call. Its result alone decides the message
             // and whether the dialog closes.
@@ -282,16 +282,16 @@ namespace eRecovery
             switch (ret)
             {
                 case Alririo.Empowering.Framework.PasswordSetting.PasswordManager.PwdReturnResult.pwdCreateOK:
-                    pp.SetContent(resourceManager.GetString("CreatePasswordOK"));
+                    passwordStatus.SetContent(resourceManager.GetString("CreatePasswordOK"));
                     break;
                 case Alririo.Empowering.Framework.PasswordSetting.PasswordManager.PwdReturnResult.pwdErrLength:
-                    pp.SetContent(resourceManager.GetString("ChangePasswordErrLength"));
+                    passwordStatus.SetContent(resourceManager.GetString("ChangePasswordErrLength"));
                     break;
                 case Alririo.Empowering.Framework.PasswordSetting.PasswordManager.PwdReturnResult.pwdUnMatch:
-                    pp.SetContent(resourceManager.GetString("ChangePasswordUnMatch"));
+                    passwordStatus.SetContent(resourceManager.GetString("ChangePasswordUnMatch"));
                     break;
                 case Alririo.Empowering.Framework.PasswordSetting.PasswordManager.PwdReturnResult.pwdInvalidChar:
-                    pp.SetContent(resourceManager.GetString("ChangePasswordInvalidChar"));
+                    passwordStatus.SetContent(resourceManager.GetString("ChangePasswordInvalidChar"));
                     break;
             }
 
@@ -300,8 +300,8 @@ namespace eRecovery
             // failed attempt needs a full re-entry.
             ResetUI();
             // A result outside the four handled cases leaves the status dialog's content unset.
-            pp.ShowDialog(this);
-            pp.Dispose();
+            passwordStatus.ShowDialog(this);
+            passwordStatus.Dispose();
             if (ret == Alririo.Empowering.Framework.PasswordSetting.PasswordManager.PwdReturnResult.pwdCreateOK)
             {
                 // This is set only after the status dialog is dismissed. Setting DialogResult on

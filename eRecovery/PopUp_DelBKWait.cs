@@ -29,7 +29,7 @@ namespace eRecovery
         #endregion
         #region Declaration
         private string m_szPath;
-        private int PoolingCount;
+        private int PollingCount;
         private bool bClose = false;
         static ModelEnum model = ModelEnum.None;
         private System.ComponentModel.IContainer components;
@@ -104,7 +104,7 @@ namespace eRecovery
                 label_Delete.BackColor = System.Drawing.Color.FromArgb(242, 242, 242);
                 label_Delete.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             }
-            PoolingCount = 0; 
+            PollingCount = 0; 
             m_szPath = InstallPath;
             // Polling starts only after m_szPath is set, and Delete_timer ticks once every 1000
             // ms.
@@ -119,12 +119,12 @@ namespace eRecovery
             // The timer is already running when this handler fires. The only way the ticks stop is
             // by disabling the timer, which happens only on one of the two exits below.
             Delete_timer.Enabled = true;
-            PoolingCount += 1;
+            PollingCount += 1;
             // Backup.dat is looked up directly under the install path, so the path should not end
             // in a backslash.
             string szFilePath = m_szPath + "\\Backup.dat";
 
-            if (File.Exists(szFilePath) && PoolingCount <= 300)
+            if (File.Exists(szFilePath) && PollingCount <= 300)
             {
                 // Read the delete info from Backup.dat, make sure the delete was completed.             
                 string szValue;

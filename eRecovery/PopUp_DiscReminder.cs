@@ -126,8 +126,7 @@ namespace eRecovery
         {
             if (msg.Msg == 0x2B0F)
             {          
-                IntPtr SParameter = msg.WParam;     //Message_Parameter
-                int notifyId = SParameter.ToInt32();
+                int notifyId = msg.WParam.ToInt32();
                 int progressId = msg.LParam.ToInt32();
 
                 if (notifyId == 0xEA68)

@@ -264,8 +264,7 @@ namespace eRecovery
 			// Case labels such as 0xA0000000 exceed int.MaxValue, so the int is reinterpreted as
 			// unsigned before matching. For example, -1610612736 becomes 0xA0000000. Without this
 			// cast those labels would not compile against an int switch.
-			UInt32 tt = (UInt32)ErrCode;
-			switch (tt)
+			switch ((UInt32)ErrCode)
 			{
 				case 0xA0000000:// BOOTMDI_UNKNOW_ERR
 					csErrMsg = "Unknown error.";
@@ -642,8 +641,7 @@ namespace eRecovery
 			// There is no unsigned reinterpretation here, so only the positive value matches a
 			// case. 0xa0000001 matches as 2684354561, while the sign-extended value -1610612735
 			// falls to the default.
-			long lt = ErrCode;
-			switch ( lt )
+			switch ( ErrCode )
 			{
 				case 0xa0000000: // BOOTMDI10_UNKNOW_ERR
 					csErrMsg = "Unknown error.";

@@ -227,7 +227,7 @@ namespace eRecovery
                 this.AppTextColor = Color.FromArgb(3, 62, 104);
             }
             this.AppImageLocation = new Point(9, 9);
-            this.AppImage = (Image)eRecoveryCommonResources.Wizard_Icon;
+            this.AppImage = eRecoveryCommonResources.Wizard_Icon;
             // Must run after myRes is created.
             SetComponentStyle(estSize, CDNeed, DVDNeed, pageDesp, makeDiscOption);
 
@@ -293,8 +293,7 @@ namespace eRecovery
 				// base.WndProc below.
 				case 0x2B0F:	
 				{
-					IntPtr wpara = msg.WParam;
-					int wparam       = wpara.ToInt32();
+					int wparam       = msg.WParam.ToInt32();
 					int lparam       = msg.LParam.ToInt32();
 
 					switch(wparam)

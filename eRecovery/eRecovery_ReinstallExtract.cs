@@ -28,7 +28,7 @@ namespace eRecovery
         private System.Windows.Forms.Timer StartExtracttimer;
         private System.Windows.Forms.Timer timer_polling;
         private long PollingSize = 0;
-        private int PrePolingPercent = 0;
+        private int PrePollingPercent = 0;
         private int PollingPercent = 0;
         private System.Windows.Forms.Timer AlreadyExtracttimer;
         private int PollingSizeSameCount = 0;
@@ -36,7 +36,7 @@ namespace eRecovery
         PopUp_Abort_Backup instPopupAbort = new PopUp_Abort_Backup();
 
         IntPtr INVALID_HANDLE_VALUE = new IntPtr(-1);
-        long PrePolingSize = 1;
+        long PrePollingSize = 1;
 
         long MaxExtractSize = 796917760;
 
@@ -64,11 +64,11 @@ namespace eRecovery
                         RegistryKey rk = Registry.LocalMachine.OpenSubKey(@"Software\alririo\Empowering Technology 2.5\Framework");
                         if (rk != null)
                         {
-                            object key = rk.GetValue("AppearanceChange");
+                            object value = rk.GetValue("AppearanceChange");
                             rk.Close();
-                            if (key != null)
+                            if (value != null)
                             {
-                                model = (Convert.ToInt32(key.ToString()) == 1) ? ModelEnum.Aspire : ModelEnum.TravelMate;
+                                model = (Convert.ToInt32(value.ToString()) == 1) ? ModelEnum.Aspire : ModelEnum.TravelMate;
                             }
                         }
                     }
@@ -130,8 +130,7 @@ namespace eRecovery
                         if (strSourceFilename[strSourceFilename.Length - 1] != '\\') strSourceFilename += "\\"; // contain '\'
                         strSourceFilename += stFindData.cFileName;
 
-                        string tempSrc = strSourceFilename;
-                        MyGetFileSize(ref pllSize, tempSrc);
+                        MyGetFileSize(ref pllSize, strSourceFilename);
                     }
                 }
                 while (WIN32.FindNextFile(file, out stFindData));
@@ -313,14 +312,14 @@ namespace eRecovery
             this.Controls.Add(this.label_Desp1);
             this.Name = "eRecovery_ReinstallExtract";
             resources.ApplyResources(this, "$this");
-            this.Load += new System.EventHandler(this.eRecovery_Reinstall01_Load);
-            this.MouseEnter += new System.EventHandler(this.eRecovery_Reinstall01_Load);
+            this.Load += new System.EventHandler(this.eRecovery_ReinstallExtract_Load);
+            this.MouseEnter += new System.EventHandler(this.eRecovery_ReinstallExtract_Load);
             this.ResumeLayout(false);
 
         }
         #endregion
 
-        private void eRecovery_Reinstall01_Load(object sender, EventArgs e)
+        private void eRecovery_ReinstallExtract_Load(object sender, EventArgs e)
         {
         }
 
@@ -342,13 +341,13 @@ namespace eRecovery
             string autoPath;
             // If the InstallPath value is absent, the fixed default folder is used. The folder is
             // not checked for existence here.
-            RegistryKey keyEricoi = Registry.LocalMachine.OpenSubKey(@"Software\alririo\eRecovery");
-            if (keyEricoi != null && keyEricoi.GetValue("InstallPath") != null)
-                autoPath = keyEricoi.GetValue("InstallPath").ToString();
+            RegistryKey erKey = Registry.LocalMachine.OpenSubKey(@"Software\alririo\eRecovery");
+            if (erKey != null && erKey.GetValue("InstallPath") != null)
+                autoPath = erKey.GetValue("InstallPath").ToString();
             else
                 autoPath = @"C:\Alririo\Empowering Technology\eRecovery";
-            if (keyEricoi != null)
-                keyEricoi.Close();
+            if (erKey != null)
+                erKey.Close();
 
             return autoPath;
         }
@@ -374,13 +373,11 @@ namespace eRecovery
                     string Parameter = tempbuilder.ToString();
                     if (Parameter.CompareTo("xofbaril") == 0)
                     {
-                        string ExecutablePath = strDest;
-                        WIN32.ShellExecute(IntPtr.Zero, "", ExecutablePath, "", "", WIN32.ShowCommands.SW_SHOWNOACTIVATE);
+                        WIN32.ShellExecute(IntPtr.Zero, "", strDest, "", "", WIN32.ShowCommands.SW_SHOWNOACTIVATE);
                     }
                     else
                     {
-                        string ExecutablePath = strDest;
-                        WIN32.ShellExecute(IntPtr.Zero, "", ExecutablePath, Parameter, "", WIN32.ShowCommands.SW_SHOWNOACTIVATE);
+                        WIN32.ShellExecute(IntPtr.Zero, "", strDest, Parameter, "", WIN32.ShowCommands.SW_SHOWNOACTIVATE);
                     }
 
                     break;
@@ -398,10 +395,9 @@ namespace eRecovery
             StartExtracttimer.Enabled = false;
 
             // Checking single or multi partition, Need to show 100% to sleep
-            bool bchk = m_erServer.IsNeedToExtractData();
             // When the service reports true, the bar jumps to 100% and the panel goes to the
             // autorun path through AlreadyExtracttimer instead of polling.
-            if (bchk == true)
+            if (m_erServer.IsNeedToExtractData())
             {
                 progressBar1.Percentage = 100;
                 label_Percent.Text = "100%";
@@ -480,7 +476,7 @@ namespace eRecovery
                 }
                 else if (rk.GetValue("SWCDPercent") != null)
                 {
-                    PrePolingPercent = PollingPercent;
+                    PrePollingPercent = PollingPercent;
                     PollingPercent = Convert.ToInt32(rk.GetValue("SWCDPercent"));
 
                     progressBar1.Percentage = PollingPercent;
@@ -493,7 +489,7 @@ namespace eRecovery
 
                     // The counter counts consecutive polls with the same percent and resets on any
                     // change. It compares against the previous reading, not the first one.
-                    if (PrePolingPercent == PollingPercent)
+                    if (PrePollingPercent == PollingPercent)
                         PollingSizeSameCount++;
                     else
                         PollingSizeSameCount = 0;
@@ -557,7 +553,7 @@ namespace eRecovery
             {
                 if (rk.GetValue("SWCDPercent") != null)
                 {
-                    PrePolingPercent = PollingPercent;
+                    PrePollingPercent = PollingPercent;
                     PollingPercent = Convert.ToInt32(rk.GetValue("SWCDPercent"));
                     progressBar1.Percentage = PollingPercent;
                     if (PollingPercent <= 9)
@@ -565,7 +561,7 @@ namespace eRecovery
                     else if (PollingPercent >= 10)
                         label_Percent.Text = " " + PollingPercent + "%";
 
-                    if (PrePolingPercent == PollingPercent)
+                    if (PrePollingPercent == PollingPercent)
                         PollingSizeSameCount++;
                     else
                         PollingSizeSameCount = 0;

@@ -309,19 +309,19 @@ namespace eRecovery
             strIniPath = strPath + @"\FDInfo.dat";
             // Each lookup reuses the same 255-character buffer. A missing file, section or key
             // yields "1.0.0". Every entry, the last included, ends with "\n".
-            WIN32.GetPrivateProfileString( "FD_INFO", "D2D32_Ver", "1.0.0", sVersion, (uint)255, strIniPath);
+            WIN32.GetPrivateProfileString( "FD_INFO", "D2D32_Ver", "1.0.0", sVersion, 255, strIniPath);
             strTemp = String.Format("{0} {1}", "D2D32", sVersion.ToString() );
             strStr = strTemp + "\n";
-            WIN32.GetPrivateProfileString( "FD_INFO", "NAPP_Ver", "1.0.0", sVersion, (uint)255, strIniPath);
+            WIN32.GetPrivateProfileString( "FD_INFO", "NAPP_Ver", "1.0.0", sVersion, 255, strIniPath);
             strTemp = String.Format("{0} {1}", "NAPPCD", sVersion.ToString() );
             strStr = strStr + strTemp + "\n";
-            WIN32.GetPrivateProfileString( "FD_INFO", "RCD_Ver", "1.0.0", sVersion, (uint)255, strIniPath);
+            WIN32.GetPrivateProfileString( "FD_INFO", "RCD_Ver", "1.0.0", sVersion, 255, strIniPath);
             strTemp = String.Format("{0} {1}", "RCD", sVersion.ToString() );
             strStr = strStr + strTemp + "\n";
-            WIN32.GetPrivateProfileString( "FD_INFO", "SCD_Ver", "1.0.0", sVersion, (uint)255, strIniPath);
+            WIN32.GetPrivateProfileString( "FD_INFO", "SCD_Ver", "1.0.0", sVersion, 255, strIniPath);
             strTemp = String.Format("{0} {1}", "SCD", sVersion.ToString() );
             strStr = strStr + strTemp + "\n";
-            WIN32.GetPrivateProfileString( "FD_INFO", "SWCD_Ver", "1.0.0", sVersion, (uint)255, strIniPath);
+            WIN32.GetPrivateProfileString( "FD_INFO", "SWCD_Ver", "1.0.0", sVersion, 255, strIniPath);
             strTemp = String.Format("{0} {1}", "SWCD", sVersion.ToString() );
             strStr = strStr + strTemp + "\n";
             m_ToolTip.SetToolTip(this.lbl_version, strStr);
@@ -339,7 +339,7 @@ namespace eRecovery
             RegistryKey eRKey = subKey.OpenSubKey("Software\\alririo\\eRecovery", false);
             try
             {
-                strInstallPath = (string)eRKey.GetValue("InstallPath").ToString();
+                strInstallPath = eRKey.GetValue("InstallPath").ToString();
             }
             catch
             {

@@ -65,8 +65,8 @@ namespace eRecovery
 
         String szETFPassword = "";
 
-        private FPFunction instFPFucns32;
-        private FPFunction_64 instFPFucns64;
+        private FPFunction instFPFuncs32;
+        private FPFunction_64 instFPFuncs64;
 
         /// <summary>
         /// This is the native callback's shape: the encrypted result text and its length.
@@ -113,9 +113,9 @@ namespace eRecovery
             }
 
             if (bis32Bit)
-                instFPFucns32 = new FPFunction();
+                instFPFuncs32 = new FPFunction();
             else
-                instFPFucns64 = new FPFunction_64();
+                instFPFuncs64 = new FPFunction_64();
         }
 
         private void btn_Cancel_Click(object sender, EventArgs e)
@@ -123,9 +123,9 @@ namespace eRecovery
             // The pending verify is aborted before the delegate that FPVerify was given is
             // dropped.
             if (bis32Bit)
-                instFPFucns32.AbortFPVerify();
+                instFPFuncs32.AbortFPVerify();
             else
-                instFPFucns64.AbortFPVerify();
+                instFPFuncs64.AbortFPVerify();
 
             _Delegate = null;
             this.Dispose();
@@ -181,9 +181,9 @@ namespace eRecovery
                     {
                         String PWD;
                         if (bis32Bit)
-                            PWD = instFPFucns32.GetPWDFromPWDBank();
+                            PWD = instFPFuncs32.GetPWDFromPWDBank();
                         else
-                            PWD = instFPFucns64.GetPWDFromPWDBank();
+                            PWD = instFPFuncs64.GetPWDFromPWDBank();
 
                         txtBox_PWD.Text = PWD;
                         Refresh();
@@ -281,9 +281,9 @@ namespace eRecovery
                     // dialog then ends with Yes.
                     string szPWD = manPW.Encrypto(txtBox_PWD.Text);
                     if (bis32Bit)
-                        instFPFucns32.eRySetPassword(szPWD);
+                        instFPFuncs32.eRySetPassword(szPWD);
                     else
-                        instFPFucns64.eRySetPassword(szPWD);
+                        instFPFuncs64.eRySetPassword(szPWD);
 
                     DialogResult = System.Windows.Forms.DialogResult.Yes;
 
@@ -296,8 +296,8 @@ namespace eRecovery
         }
         private void txtBox_PWD_KeyDown(object sender, KeyEventArgs e)
         {
-            // Key value 13 is Enter, which acts like OK.
-            if (e.KeyValue == 13)
+            // Enter acts like OK.
+            if (e.KeyCode == Keys.Enter)
                 ClickOKAction();
         }
 
@@ -310,9 +310,9 @@ namespace eRecovery
         {   
             if (bis32Bit)
             {
-                if (instFPFucns32.bProfileExist())
+                if (instFPFuncs32.bProfileExist())
                 {
-                    szETFPassword = instFPFucns32.GetPWDFromPWDBank();
+                    szETFPassword = instFPFuncs32.GetPWDFromPWDBank();
                     Alririo.Empowering.Framework.PasswordSetting.PasswordManager manPW = new Alririo.Empowering.Framework.PasswordSetting.PasswordManager();
                     szETFPassword = manPW.Decrypto(szETFPassword);
                     try
@@ -351,9 +351,9 @@ namespace eRecovery
             }
             else
             {
-                if (instFPFucns64.bProfileExist())
+                if (instFPFuncs64.bProfileExist())
                 {
-                    szETFPassword = instFPFucns64.GetPWDFromPWDBank();
+                    szETFPassword = instFPFuncs64.GetPWDFromPWDBank();
                     Alririo.Empowering.Framework.PasswordSetting.PasswordManager manPW = new Alririo.Empowering.Framework.PasswordSetting.PasswordManager();
                     szETFPassword = manPW.Decrypto(szETFPassword);
                     try
@@ -401,18 +401,18 @@ namespace eRecovery
             String tim = "";
             int ret = 0;
             if (bis32Bit)
-                tim = instFPFucns32.GetCurrentTimeStamp();
+                tim = instFPFuncs32.GetCurrentTimeStamp();
             else
-                tim = instFPFucns64.GetCurrentTimeStamp();
+                tim = instFPFuncs64.GetCurrentTimeStamp();
 
             // The stamp is stored before FPVerify so the callback has something to compare its
             // reply against.
             FTimeStamp = tim;
 
             if (bis32Bit)
-                instFPFucns32.instEncryptData(KEY_INIT, tim, tim.Length, destSource, ref size);
+                instFPFuncs32.instEncryptData(KEY_INIT, tim, tim.Length, destSource, ref size);
             else
-                instFPFucns64.instEncryptData(KEY_INIT, tim, tim.Length, destSource, ref size);
+                instFPFuncs64.instEncryptData(KEY_INIT, tim, tim.Length, destSource, ref size);
 
             if (bis32Bit)
             {
@@ -445,9 +445,9 @@ namespace eRecovery
         {
             _Delegate = null;
             if (bis32Bit)
-                instFPFucns32.AbortFPVerify();
+                instFPFuncs32.AbortFPVerify();
             else
-                instFPFucns64.AbortFPVerify();
+                instFPFuncs64.AbortFPVerify();
         }
 
         private void label_PWD_Click(object sender, EventArgs e)

@@ -108,7 +108,7 @@ namespace eRecovery.Tests
                 // A deletion that never finishes ends the wait after 300 polls.
                 File.WriteAllText(backup, "[DELETE_POINT]\nDelete Done=false\n");
                 dialog = new PopUp_DelBKWait(machine.Dir);
-                typeof(PopUp_DelBKWait).GetField("PoolingCount", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(dialog, 299);
+                typeof(PopUp_DelBKWait).GetField("PollingCount", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(dialog, 299);
                 dialog.Show();
                 Assert.True(PumpUntil(() => dialog.DialogResult == DialogResult.Cancel));
             }
