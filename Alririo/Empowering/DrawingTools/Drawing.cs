@@ -6,11 +6,10 @@ namespace Alririo.Empowering.DrawingTools
     class Drawing
     {
         /// <summary>
-        /// Bitmaps are placed by index, whatever the local names suggest: 0 top-left corner, 1 left
-        /// edge, 2 bottom-left corner, 3 top-right corner, 4 right edge, 5 bottom-right corner, 6
-        /// top edge, 7 bottom edge, optional 8 centre. Edges are tiled across the gap between their
-        /// corners; for a 100x50 area with 10x10 corners the top edge spans 80 and the left edge
-        /// 30.
+        /// Bitmaps are placed by index: 0 top-left corner, 1 left edge, 2 bottom-left corner, 3
+        /// top-right corner, 4 right edge, 5 bottom-right corner, 6 top edge, 7 bottom edge,
+        /// optional 8 centre. Edges are tiled across the gap between their corners; for a 100x50
+        /// area with 10x10 corners the top edge spans 80 and the left edge 30.
         /// </summary>
         public static void DrawBorder(Graphics g, Rectangle rectArea, params Bitmap[] bitmaps)
         {
@@ -21,16 +20,16 @@ namespace Alririo.Empowering.DrawingTools
                 if (bitmaps.Length < 8)
                     throw new ArgumentException();
 
-                Bitmap LT = null, T = null, RT = null, R = null, RB = null, B = null, LB = null, L = null, C = null;
+                Bitmap LT = null, L = null, LB = null, RT = null, R = null, RB = null, T = null, B = null, C = null;
 
                 LT = bitmaps[0];
-                T = bitmaps[1];
-                RT = bitmaps[2];
-                R = bitmaps[3];
-                RB = bitmaps[4];
-                B = bitmaps[5];
-                LB = bitmaps[6];
-                L = bitmaps[7];
+                L = bitmaps[1];
+                LB = bitmaps[2];
+                RT = bitmaps[3];
+                R = bitmaps[4];
+                RB = bitmaps[5];
+                T = bitmaps[6];
+                B = bitmaps[7];
 
                 if (bitmaps.Length >= 9)
                     C = bitmaps[8];
@@ -45,30 +44,30 @@ namespace Alririo.Empowering.DrawingTools
                 rectDes = new Rectangle(x, y, LT.Width, LT.Height);
                 Drawing.DrawTexture(g, rectDes, LT);
 
-                rectDes = new Rectangle(x, y + LT.Height, T.Width, height - LT.Height - RT.Height);
-                Drawing.DrawTexture(g, rectDes, T);
+                rectDes = new Rectangle(x, y + LT.Height, L.Width, height - LT.Height - LB.Height);
+                Drawing.DrawTexture(g, rectDes, L);
 
-                rectDes = new Rectangle(x, y + height - RT.Height, RT.Width, RT.Height);
-                Drawing.DrawTexture(g, rectDes, RT);
-
-                rectDes = new Rectangle(x + width - R.Width, y, R.Width, R.Height);
-                Drawing.DrawTexture(g, rectDes, R);
-
-                rectDes = new Rectangle(x + width - RB.Width, y + R.Height, RB.Width, height - R.Height - B.Height);
-                Drawing.DrawTexture(g, rectDes, RB);
-
-                rectDes = new Rectangle(x + width - B.Width, y + height - B.Height, B.Width, B.Height);
-                Drawing.DrawTexture(g, rectDes, B);
-
-                rectDes = new Rectangle(x + LT.Width, y, width - LT.Width - R.Width, LB.Height);
+                rectDes = new Rectangle(x, y + height - LB.Height, LB.Width, LB.Height);
                 Drawing.DrawTexture(g, rectDes, LB);
 
-                rectDes = new Rectangle(x + RT.Width, y + height - L.Height, width - RT.Width - B.Width, L.Height);
-                Drawing.DrawTexture(g, rectDes, L);
+                rectDes = new Rectangle(x + width - RT.Width, y, RT.Width, RT.Height);
+                Drawing.DrawTexture(g, rectDes, RT);
+
+                rectDes = new Rectangle(x + width - R.Width, y + RT.Height, R.Width, height - RT.Height - RB.Height);
+                Drawing.DrawTexture(g, rectDes, R);
+
+                rectDes = new Rectangle(x + width - RB.Width, y + height - RB.Height, RB.Width, RB.Height);
+                Drawing.DrawTexture(g, rectDes, RB);
+
+                rectDes = new Rectangle(x + LT.Width, y, width - LT.Width - RT.Width, T.Height);
+                Drawing.DrawTexture(g, rectDes, T);
+
+                rectDes = new Rectangle(x + LB.Width, y + height - B.Height, width - LB.Width - RB.Width, B.Height);
+                Drawing.DrawTexture(g, rectDes, B);
 
                 if (C != null)
                 {
-                    rectDes = new Rectangle(x + LT.Width, y + LT.Height, width - LT.Width - R.Width, height - LT.Height - RT.Height);
+                    rectDes = new Rectangle(x + LT.Width, y + LT.Height, width - LT.Width - RT.Width, height - LT.Height - LB.Height);
                     Drawing.DrawTexture(g, rectDes, C);
                 }
             }
