@@ -239,11 +239,10 @@ namespace eRecovery
 
             eRecovery_hWnd = WIN32.FindWindow(null, "testERecovery");
 
-            IntPtr _self = this.Handle;
             // This handle is posted first so the main window knows where to reply before the
             // request itself arrives. Both messages go to the same window, so they are queued in
             // this order.
-            WIN32.PostMessage(eRecovery_hWnd, 0x2B0F, 0xEA7C, _self.ToInt32());
+            WIN32.PostMessage(eRecovery_hWnd, 0x2B0F, 0xEA7C, this.Handle.ToInt32());
             WIN32.PostMessage(eRecovery_hWnd, 0x2B0F, 0xEA68, 0);
         }
 
